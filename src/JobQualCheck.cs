@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Holds scene references for a qualification indicator. It has no behaviour of its own.
+/// </summary>
+public class JobQualCheck : MonoBehaviour
+{
+    public You player;
+    public JobsHandler job;
+
+    public Image req;
+    public Text jobTitle;
+}

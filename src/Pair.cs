@@ -1,0 +1,18 @@
+/// <summary>
+/// A mutable two-value holder. The parameterless constructor leaves both values at their defaults.
+/// </summary>
+public class Pair<T, U>
+{
+    public Pair()
+    {
+    }
+
+    public Pair(T first, U second)
+    {
+        First = first;
+        Second = second;
+    }
+
+    public T First { get; set; }
+    public U Second { get; set; }
+}
