@@ -51,7 +51,7 @@ public class CareerHandler : MonoBehaviour
         }
         else if (careerName == "CEO") {
             // Only the top rank of the job ladder unlocks the CEO dashboard.
-            if(player.currentJob.internalRank == (int)jobs.ladder.CEO) {
+            if(player.currentJob.internalRank == 7) {
                 openCareerDashboard.interactable = true;
             }
             else {
@@ -91,7 +91,7 @@ public class CareerHandler : MonoBehaviour
         else if (selectedCareerName == "CEO")
         {    
             if(!player.prisoner) {
-                if (player.currentJob.internalRank == (int)jobs.ladder.CEO) {
+                if (player.currentJob.internalRank == 7) {
                 CEOCareerDashboard.SetActive(true);
                 }
                 else {

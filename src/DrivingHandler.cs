@@ -98,12 +98,12 @@ public class DrivingHandler : MonoBehaviour
                 EventHandler.instance.GenericEvent("\nI failed my driving test.", false);
 
                 // A failed test can start an argument only with a partner aged 20 or under. A
-                // Virgo partner argues on 0-50 (51 in 100), others on 0-5 (6 in 100).
+                // Crazy partner argues on 0-50 (51 in 100), others on 0-5 (6 in 100).
                 if(player.partner != null)
                 {
                     if(player.partner.age <= 20)
                     {
-                        if(player.partner.partnerPersonality == InLoveOptions.Personalities.Virgo)
+                        if(player.partnerPersonality == BasePerson.PartnerPersonalityType.Crazy)
                         {
                             int argueChance = UnityEngine.Random.Range(0, 100);
                             if(argueChance <= 50)

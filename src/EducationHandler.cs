@@ -513,11 +513,11 @@ public class EducationHandler : MonoBehaviour
         You.instance.inEducation = false;
         quitSchool.interactable = false;
 
-        // Partners argue only if net worth is under 1,000,000. A Horrible partner always argues.
+        // Partners argue only if net worth is under 1,000,000. A Crazy partner always argues.
         // Others argue when the roll is 75 or less, 76 of the 100 values from 0 to 99.
         if(You.instance.partner != null && You.instance.netWorth < 1000000)
         {
-            if(You.instance.partner.partnerPersonality == Person.PartnerRelationship.Horrible)
+            if(You.instance.partnerPersonality == BasePerson.PartnerPersonalityType.Crazy)
             {
                 RomanceHandler.instance.argument("I dropped out of education");
             }

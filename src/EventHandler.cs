@@ -96,7 +96,7 @@ public class EventHandler : MonoBehaviour {
 		}
 	}
 
-    public void GenericEvent(string eventMessage, bool birth) {
+    public void GenericEvent(string eventMessage, bool eventLog = false) {
 		GameObject checker = EventLogTextObjects.Where(obj => obj.name == "Page " + section).SingleOrDefault();
 
 		if (checker != null && checker.GetComponentInChildren<Text>().text.Length >= 2900)
@@ -127,7 +127,7 @@ public class EventHandler : MonoBehaviour {
 		instance.AddEventToArray(eventMessage.TrimStart());
 
         // Birth events add no scroll push.
-        if(!birth)
+        if(!eventLog)
         {
 			if (eventsScroll.enabled)
 			{

@@ -994,9 +994,9 @@ public class JobsHandler : MonoBehaviour
 		CJH.HidePanel ();
 
 		if (player.partner != null){
-			// A partner with the Psycho personality always argues, and any other partner argues
+			// A partner with the Crazy personality always argues, and any other partner argues
 			// about 91% of the time.
-			if(player.partner.partnerPersonality == You.ObsessiveOrPsycho.Psycho){
+			if(player.partnerPersonality == BasePerson.PartnerPersonalityType.Crazy){
 				RomanceHandler.instance.argument("I was fired from my job");
 			}else if (Random.Range(0,100)<=90){
 				RomanceHandler.instance.argument("I was fired from my job");

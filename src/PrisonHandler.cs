@@ -129,7 +129,7 @@ public class PrisonHandler : MonoBehaviour {
 	/// and partner consequences. The fugitive flag is cleared last, after GetJailTime has already
 	/// read the previous sentence for a "fugitive" arrest.
 	/// </summary>
-	public void Arrested(Person person, string arrestReason, string situation){
+	public void Arrested(Person person, string arrestReason, string situation = null){
 		person.prisoner = true;
 		GetJailTime (person, arrestReason, situation);
 		if (person.name == "Player") {
