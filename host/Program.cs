@@ -43,6 +43,7 @@ public static class Program
         if (line.Length == 0) return;
         Console.WriteLine("> " + line);
         try { Execute(line); }
+        catch (Refused e) { Console.WriteLine("  (refused: " + e.Message + ")"); }
         catch (Exception e)
         {
             if (e is TargetInvocationException) e = e.InnerException;
@@ -126,8 +127,8 @@ public static class Program
     // A press is refused, as on screen, when the button is hidden or disabled.
     static void Check(UnityEngine.UI.Button button)
     {
-        if (!button.gameObject.activeInHierarchy) throw new InvalidOperationException("the button " + button.name + " is not on screen");
-        if (!button.interactable) throw new InvalidOperationException("the button " + button.name + " is disabled");
+        if (!button.gameObject.activeInHierarchy) throw new Refused("the button " + button.name + " is not on screen");
+        if (!button.interactable) throw new Refused("the button " + button.name + " is disabled");
     }
 
     /// <summary>The live component of that class, the newest when there are several.</summary>
@@ -174,5 +175,11 @@ public static class Program
         if (value is string s) return s;
         if (value is IEnumerable items) return "[" + string.Join(", ", items.Cast<object>().Select(Show)) + "]";
         return System.Convert.ToString(value, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>A press the screen would not allow.</summary>
+    public class Refused : Exception
+    {
+        public Refused(string message) : base(message) { }
     }
 }
