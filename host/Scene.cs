@@ -251,6 +251,7 @@ public static class Scene
         menu.eventsPage = eventsPage;
         menu.pages = pageObjects.ToArray();
         player._CVRank = "None";
+        player.fitToWork = true;
 
         foreach (var component in placed.Values.ToList()) Wire(component);
 

@@ -36,6 +36,20 @@ public abstract class Life : IDisposable
         return output.ToString();
     }
 
+    /// <summary>Puts the player in a job at the first company, as a successful application does.</summary>
+    protected static void GiveJob(string title, int salary)
+    {
+        Player.currentJob = new JobsHandler.Job { jobTitle = title, annualSalary = salary, company = JobsHandler.instance.companies[0] };
+        Player.jobHistory.Add(Player.currentJob);
+        Player.unemployed = false;
+    }
+
+    /// <summary>What the start prints for a value, e.g. "You.bankBalance".</summary>
+    protected string Print(string path)
+    {
+        return Run(path).Split('\n', 2)[1].Trim();
+    }
+
     protected string Age(int years)
     {
         return Run(Enumerable.Repeat("AgeHandler.Age", years).ToArray());
