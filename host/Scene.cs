@@ -139,6 +139,8 @@ public static class Scene
         ["CurrentCarChecker.ownedCarList"] = "CarHandler.SelectOwnedCar",
         ["CurrentCarChecker.sellCar"] = "CarHandler.sellCar",
         ["HolidayHandler.holidayBut"] = "HolidayHandler.BookHolidayDialog",
+        ["HousePageHandler.buyHouse"] = "HouseHandler.BuyHouse",
+        ["CurrentHouseChecker.sellHouse"] = "HouseHandler.SellHouse",
         ["LeisureDashboard.publicSpeakingToggle"] = "LeisureDashboard.PublicSpeaking",
         ["LeisureDashboard.studyingToggle"] = "LeisureDashboard.Studying",
         ["LeisureDashboard.artClassToggle"] = "LeisureDashboard.artClass",

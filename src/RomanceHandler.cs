@@ -922,7 +922,7 @@ public class RomanceHandler : MonoBehaviour {
 
     bool MoveToParents()
     {
-        for(int i = 0; i < player.houses.Count; i++)
+        for(int i = player.houses.Count - 1; i >= 0; i--)
         {
             houseH.HouseSold(player.houses[i]);
         }
