@@ -159,6 +159,8 @@ public static class Scene
         ["MiscActionsTab.sexualityButton"] = "RomanceHandler.getSexuality",
         ["MiscActionsTab.emigrateButton"] = "EmigrationHandler.LoadEmigrationDialog",
         ["MiscActionsTab.socialMediaButton"] = "SocialMediaHandler.OpenSocialDashboard",
+        ["MiscActionsTab.clubbingButton"] = "SocialHandler.Clubbing",
+        ["MiscActionsTab.walkDownStreetButton"] = "SocialHandler.WalkDownStreet",
         ["SocialMediaDashboard.socialMediaJoinToggle"] = "SocialMediaDashboard.SocialMediaJoin",
         ["SocialMediaDashboard.onlineDatingButton"] = "SocialMediaHandler.OpenOnlineDating",
         ["SaveHandler.SaveGameButton"] = "SaveHandler.SaveViaButton",
