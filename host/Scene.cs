@@ -194,6 +194,12 @@ public static class Scene
         "PrisonHandler.criminalHistory", "HolidayHandler.holidayBut", "EducationPage.GoBackToUniversityButton",
     };
 
+    // Widgets the scene starts hidden: the scripts show them when needed.
+    static readonly HashSet<string> startHidden = new HashSet<string>
+    {
+        "HolidayBooker.warWarning", "EmigrationDialog.warWarning", "HolidayBooker.durationText", "HolidayBooker.durationSpinner",
+    };
+
     // Spinner ranges set in the editor.
     static readonly Dictionary<string, (int min, int max)> spinnerRanges = new Dictionary<string, (int, int)>
     {
@@ -289,6 +295,12 @@ public static class Scene
         return go;
     }
 
+    static GameObject Hidden(GameObject go, string key)
+    {
+        go.SetActive(!startHidden.Contains(key));
+        return go;
+    }
+
     static IEnumerable<FieldInfo> SerializedFields(Type type)
     {
         for (; type != typeof(MonoBehaviour); type = type.BaseType)
@@ -316,7 +328,7 @@ public static class Scene
         if (type == typeof(TextAsset)) return Text(field.Name);
         if (type == typeof(Sprite)) return new Sprite { name = field.Name };
         if (type == typeof(GameObject))
-            return objectOf.TryGetValue(key, out var holder) ? placed[holder].gameObject : Child(owner.gameObject, field.Name);
+            return objectOf.TryGetValue(key, out var holder) ? placed[holder].gameObject : Hidden(Child(owner.gameObject, field.Name), key);
         if (type == typeof(Dialog)) return Template(key, field.Name);
         if (placed.TryGetValue(type, out var live)) return live;
         if (typeof(Component).IsAssignableFrom(type))
@@ -338,7 +350,7 @@ public static class Scene
 
     static Component NewWidget(GameObject parent, string name, Type type, string key)
     {
-        var widget = Add(Child(parent, name), type);
+        var widget = Add(Hidden(Child(parent, name), key), type);
         if (widget is Selectable selectable && startDisabled.Contains(key)) selectable.interactable = false;
         if (widget is Button)
         {
