@@ -58,6 +58,7 @@ public static class Scene
         ["EducationHandler.degreeSelector"] = typeof(DegreeSelectorHelper),
         ["JobsHandler.companyDetails"] = typeof(CurrentCompanyDetails),
         ["RomanceHandler.weddingPlanner"] = typeof(WeddingPlanner),
+        ["BandHandler.recordCreatorD"] = typeof(RecordCreator),
     };
 
     // A field that holds the same widget as another component's field.
@@ -124,6 +125,11 @@ public static class Scene
         ["ArtistHandler.CreatePaintingButton"] = "ArtistHandler.CreateAPaintingButton",
         ["ArtistHandler.paintingsList"] = "ArtistHandler.SelectPainting",
         ["MusicDashboardController.yourSelectedArtist"] = "MusicDashboardController.ReselectBand",
+        ["MusicDashboardController.CreateRecord"] = "BandHandler.CreateRecord",
+        ["MusicDashboardController.GoOnTour"] = "BandHandler.GoOnTour",
+        ["MusicDashboardController.ViewArtistStats"] = "BandHandler.ViewArtistStats",
+        ["MusicDashboardController.Disband"] = "BandHandler.Disband",
+        ["MusicDashboardController.Revive"] = "BandHandler.Revive",
         ["PrisonHandler.criminalHistory"] = "PrisonHandler.ViewCrime",
         ["PrisonHandler.escapeJailButton"] = "PrisonHandler.AttemptToEscape",
         ["PrisonHandler.appealSentenceButton"] = "PrisonHandler.SentenceAppeal",
@@ -226,7 +232,7 @@ public static class Scene
         // First, so the colour schemes are parsed before EventHandler's Awake reads them.
         Place(handlersObject, typeof(ColourSchemeManager));
         var elsewhere = ownObjects.Concat(pages.SelectMany(p => p)).Concat(dialogContents.Values)
-            .Concat(new[] { typeof(ColourSchemeManager), typeof(EventHandler), typeof(EventsLogMonitor), typeof(You), typeof(Person), typeof(BasePerson), typeof(RecordCreator) });
+            .Concat(new[] { typeof(ColourSchemeManager), typeof(EventHandler), typeof(EventsLogMonitor), typeof(You), typeof(Person), typeof(BasePerson) });
         foreach (var type in typeof(AgeHandler).Assembly.GetTypes()
                      .Where(t => t.Namespace == null && t.IsSubclassOf(typeof(MonoBehaviour)) && !elsewhere.Contains(t)).OrderBy(t => t.Name))
             Place(handlersObject, type);
