@@ -150,8 +150,12 @@ public class BasePerson : MonoBehaviour
     public string traitType;
     public bool infertile;
 
+    // Set by FromData: a person restored from a save keeps what was saved.
+    bool restored;
+
     public void Start()
     {
+        if (restored) return;
         alive = true;
         fitToWork = true;
         StatsGeneration(GetComponent<Person>());
@@ -847,6 +851,7 @@ public class BasePerson : MonoBehaviour
         // The GameObject name is always first name then surname, even for countries that use
         // reversed names. This differs from CompleteGeneration, which sets name to fullName.
         gameObject.name = firstName + " " + surname;
+        restored = true;
 
         return this;
     }

@@ -90,7 +90,7 @@ public class JobsHandler : MonoBehaviour
 				CEO = go.AddComponent<Person>();
 			}
 
-			CEO.FromData(data.CEO, processedPeople);
+			CEO = (Person)CEO.FromData(data.CEO, processedPeople);
 
 			return this;
 		}

@@ -77,7 +77,7 @@ public class PregnancyHandler : MonoBehaviour
                 var go = new GameObject();
                 this.mother = go.AddComponent<Person>();
             }
-            mother.FromData(data.mother, processedPeople);
+            mother = (Person)mother.FromData(data.mother, processedPeople);
         }
 
         #endregion

@@ -1028,7 +1028,7 @@ public class RomanceHandler : MonoBehaviour {
             this = DefaultDataConverter.FromDataStruct<WeddingData, Wedding>(data, this, "marriedTo");
             if (data.marriedTo == null) return this;
             if (marriedTo == null) marriedTo = new GameObject().AddComponent<Person>();
-            marriedTo.FromData(data.marriedTo, processedPeople);
+            marriedTo = (Person)marriedTo.FromData(data.marriedTo, processedPeople);
             return this;
         }
     }

@@ -23,7 +23,7 @@ public class SaveHandler : MonoBehaviour {
 
     private void OnApplicationFocus(bool hasFocus){
         if (SettingsHandler.instance.autoSave.isOn){
-            if(hasFocus == false){
+            if(hasFocus == false && player.alive){
                 Save();
             }
         }
@@ -95,7 +95,8 @@ public class SaveHandler : MonoBehaviour {
                 EducationHandler.instance.GetQualifications();
                 RomanceHandler.instance.PPH.ButtonCheck();
                 JobsHandler.instance.GenerateJobs();
-                JobsHandler.instance.companies.Add(You.instance.currentJob.company);
+                if (!You.instance.unemployed)
+                    JobsHandler.instance.companies.Add(You.instance.currentJob.company);
                 JobsHandler.instance.GameLoadCEOCheck(You.instance);
 				ArtistHandler.instance.LoadPaintings();
                 CarHandler.instance.CarsAvailable();
