@@ -63,9 +63,13 @@ public static class Program
             shownLines = 0;
         }
         for (; log != null && shownLines < log.Count; shownLines++) Console.WriteLine("  " + log[shownLines].Replace("\n", "\n  "));
-        foreach (var dialog in Dialog.Shown)
-            Console.WriteLine("  [" + dialog.Title + "] " + dialog.Message.Replace("\n", " ") + " " + string.Concat(dialog.Buttons.Select(b => "[" + b.Key + "]")));
+        foreach (var dialog in Dialog.Shown) Print(dialog);
         Dialog.Shown.Clear();
+    }
+
+    static void Print(Dialog dialog)
+    {
+        Console.WriteLine("  [" + dialog.Title + "] " + dialog.Message.Replace("\n", " ") + " " + string.Concat(dialog.Buttons.Select(b => "[" + b.Key + "]")));
     }
 
     static void Execute(string line)
@@ -81,9 +85,14 @@ public static class Program
                 page.gameObject.SetActive(words[0] == "open");
                 return;
             case "press":
-                var dialog = Dialog.Open.LastOrDefault(d => d.Buttons.Any(b => b.Key == words[1]))
+                var label = words[1].Split(" [")[0];
+                var title = words[1].Contains(" [") ? words[1].Split(" [")[1].TrimEnd(']') : null;
+                var dialog = Dialog.Open.LastOrDefault(d => d.Buttons.Any(b => b.Key == label) && (title == null || d.Title == title))
                     ?? throw new InvalidOperationException("no open dialog has a button " + words[1]);
-                if (!dialog.Press(words[1])) Console.WriteLine("  (the dialog stays open)");
+                if (!dialog.Press(label)) Console.WriteLine("  (the dialog stays open)");
+                return;
+            case "dialogs":
+                foreach (var open in Dialog.Open) Print(open);
                 return;
         }
 

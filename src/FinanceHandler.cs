@@ -35,8 +35,7 @@ public class FinanceHandler : MonoBehaviour
                 yourSal.text = combinedSal.ToString("N0");
                 
                 bankBalanceLabel.text = "Combined Bank Balance";
-                // Labelled combined, but only the player's own balance is shown.
-                bankBalance.text = player.bankBalance.ToString("N0");
+                bankBalance.text = (player.bankBalance + player.partner.bankBalance).ToString("N0");
             }
             else
             {

@@ -811,7 +811,7 @@ public class JobsHandler : MonoBehaviour
 	{
 		int newRank = player.currentJob.internalRank + 1;
 		string newJobTitle = player.currentJob.jobTitle.Replace (player.currentJob.jobTitle.Substring (player.currentJob.jobTitle.LastIndexOf (' ') + 1).Trim (), promotionList [newRank - 1]).Trim ();
-		if (player.currentJob.internalRank == 3) {
+		if (newRank == 3) {
 			newJobTitle = newJobTitle.Replace ("Team", null).Trim ();
 		}
 		Dialog dialog = jobPromotionDialog.Template ();
@@ -1594,7 +1594,7 @@ public class JobsHandler : MonoBehaviour
 	
 	public void ReverseSplit ()
 	{
-		string splitSituation = "1-for-10";
+		string splitSituation = "1-for-2";
 		Company companyAtIndex = companies.Find (x => x.name.Contains (player.currentJob.company.name));
 		
 		if (Random.Range (0, 3) == 0) {

@@ -22,6 +22,8 @@ public abstract class Life : IDisposable
         Console.SetOut(TextWriter.Null);
         Program.Start();
         Run("press Okay", "press Okay");
+        // The life goes on in a country with no natural disasters, so no test is cut short by one.
+        Player.CountryLivingIn = CountryHandler.instance.country.Find(c => !c.hasFloods && !c.hasEarthquakes && !c.hasMudslides && !c.hasStorms && !c.hasTornadoes);
     }
 
     protected static You Player { get { return You.instance; } }

@@ -1,0 +1,40 @@
+using Xunit;
+
+public class SchoolTests : Life
+{
+    [Fact]
+    public void SchoolGivesGradesThenCollegeThenADegreeAndTheGraduateCanGoBack()
+    {
+        Player.intelligence = 70;
+        Age(16);
+        Assert.Contains("I graduated from Secondary School with 7 qualification(s) at grade B.", EventHandler.instance.eventLog);
+        Run("press Yes [Going Away To College]");
+        Age(2);
+        Assert.Equal("B", Player.ALevelGrade);
+        Run("press Yes [Party Time]");
+        Age(1);
+        Run("DegreeSelectorHelper.degreeList.value = 0", "press Select [Degree Selector]");
+        var degree = Player.degree;
+        Assert.Contains("I am studying " + degree + ".", EventHandler.instance.eventLog);
+        Age(2);
+        Assert.Contains(EventHandler.instance.eventLog, line => line.StartsWith("I graduated from University with a ") && line.EndsWith(" in " + degree + "."));
+        Assert.Contains("Graduate", Player._CVRank);
+        Run("open EducationPage");
+        Assert.Equal("You have a great amount of qualifications.", Print("EducationPage.qualRank.text"));
+
+        Run("EducationHandler.GoBackToUniversity", "press Select [Degree Selector]");
+        Assert.True(Player.inEducation);
+        Assert.Equal(Player.age + 3, Player.uniLeavingAge);
+    }
+
+    [Fact]
+    public void QuittingSchoolLeavesEducation()
+    {
+        Age(12);
+        Run("open EducationPage", "EducationHandler.QuitSchool");
+        Assert.Contains("I decided to quit school.", EventHandler.instance.eventLog);
+        Assert.False(Player.inEducation);
+        Assert.True(Player.dropout);
+        Assert.Contains("(refused", Run("EducationHandler.QuitSchool"));
+    }
+}
