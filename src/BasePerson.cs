@@ -425,10 +425,8 @@ public class BasePerson : MonoBehaviour
             if (SettingsHandler.instance.familyNofitications.isOn == true)
             {
                 EventHandler.instance.GenericEvent("\nMy Mother died at the age of " + person.age + " from " + deathCause + ".", false);
-                // Inheritance is only paid when family notifications are on. The happiness loss
-                // below applies either way.
-                FamilyManager.instance.inheritance("Mother");
             }
+            FamilyManager.instance.inheritance("Mother");
             // The happiness loss is half the deceased's age, rounded down by integer division. A
             // 71-year-old parent costs 35 points. Happiness is not clamped here, so it can go
             // below 0.
@@ -439,8 +437,8 @@ public class BasePerson : MonoBehaviour
             if (SettingsHandler.instance.familyNofitications.isOn == true)
             {
                 EventHandler.instance.GenericEvent("\nMy Father died at the age of " + person.age + " from " + deathCause + ".", false);
-                FamilyManager.instance.inheritance("Father");
             }
+            FamilyManager.instance.inheritance("Father");
             player.happiness -= person.age / 2;
         }
         else if (person == player.partner)

@@ -628,7 +628,7 @@ public class PregnancyHandler : MonoBehaviour
             }
             else
             {
-                baby.firstName = firstName;
+                baby.firstName = parent.firstName;
             }
 
             baby.surname = firstName;

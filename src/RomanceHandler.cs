@@ -656,14 +656,14 @@ public class RomanceHandler : MonoBehaviour {
 
             marriageRejections++;
 
-            ageLastProposed = player.age;
-
             player.relationshipStability -= 10;
 
             if(marriageRejections == 2 && ageLastProposed == player.age)
             {
                 argument("I keep proposing");
             }
+
+            ageLastProposed = player.age;
 
             if(marriageRejections == 3)
             {
