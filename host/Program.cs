@@ -144,8 +144,8 @@ public static class Program
     public static Component Live(string typeName)
     {
         var type = typeof(AgeHandler).Assembly.GetType(typeName) ?? throw new InvalidOperationException("no class " + typeName);
-        return Engine.Objects.Reverse().SelectMany(Engine.ComponentsOf).LastOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy)
-            ?? Engine.Objects.Reverse().SelectMany(Engine.ComponentsOf).FirstOrDefault(type.IsInstanceOfType)
+        var all = Engine.Objects.SelectMany(Engine.ComponentsOf).Where(type.IsInstanceOfType).ToList();
+        return all.LastOrDefault(c => c.gameObject.activeInHierarchy) ?? all.LastOrDefault()
             ?? throw new InvalidOperationException("no " + typeName + " in the scene");
     }
 

@@ -172,7 +172,7 @@ public class AgeHandler : MonoBehaviour {
         if (You.instance.age == You.instance.CountryLivingIn.drivingAge && !You.instance.prisoner) {
 			driving.DrivingTest();
 		}
-        if (You.instance.age >= You.instance.CountryLivingIn.drivingAge && !You.instance.drivingLicense)
+        if (You.instance.age >= You.instance.CountryLivingIn.drivingAge)
         {
             goForADrive.interactable = true;
         }

@@ -213,12 +213,11 @@ public class CarEvents : MonoBehaviour {
 		_streetPerson.age = Random.Range (18, 60);
 		_streetPerson.CompleteGeneration ();
 
-		// The log and the dialog each pick a reaction on their own, so they can name different
-		// ones.
-		EventHandler.instance.GenericEvent ("\nI saw someone " + codes[Random.Range (0, codes.Length)] + " my sports car.", false);
+		string code = codes[Random.Range (0, codes.Length)];
+		EventHandler.instance.GenericEvent ("\nI saw someone " + code + " my sports car.", false);
 
 		carAdmireLaughDialog.Template ().Show ("Your Biggest Fan",
-			"You see someone " + codes[Random.Range (0, codes.Length)] + " your sports car, what will you do?"
+			"You see someone " + code + " your sports car, what will you do?"
 			, new DialogActions
 			{{"Argue", () => socialH.ArgueWithThem (_streetPerson)},
 				{"Assault", () => socialH.AssaultThem(_streetPerson, false)},

@@ -187,7 +187,7 @@ public class HolidayHandler : MonoBehaviour {
                 }
 
 
-                if (holiday.partnerGoing) {
+                if (holiday.partnerGoing && player.partner != null) {
 					player.partner.death(player.partner, "drowning because " + cruiseCause);
 				}
 				if (holiday.childrenGoing) {

@@ -602,8 +602,6 @@ public class IllnessHandler : MonoBehaviour {
                             }
                             else 
                             {                               
-                                // For STDs PayForCure gives a price of 0, because it prices only
-                                // diseases, viruses and specials.
                                 PayForCure(player.illnesses[i]);
                             }
 
@@ -773,10 +771,10 @@ public class IllnessHandler : MonoBehaviour {
     {
         int price = 0;
 
-        // STDs and disorders keep a price of 0. The price is shown only in the event text; no
-        // money is taken in this method.
+        // Disorders keep a price of 0. A child's parents pay; anyone older pays from their own
+        // bank balance.
         if (illness.illnessType == Illness.IllnessType.Disease || illness.illnessType == Illness.IllnessType.Virus 
-            || illness.illnessType == Illness.IllnessType.Special) 
+            || illness.illnessType == Illness.IllnessType.Special || illness.illnessType == Illness.IllnessType.STD) 
         {
             price = illness.priceToCure;
         }
@@ -788,6 +786,7 @@ public class IllnessHandler : MonoBehaviour {
         else 
         {
             EventHandler.instance.GenericEvent("\nI had to pay " + price.ToString("N0") + " to cure my " + illness.name + ".");
+            player.bankBalance -= price;
         }
     }
 

@@ -611,6 +611,7 @@ public class PrisonHandler : MonoBehaviour {
 						int yearsRemoved = UnityEngine.Random.Range (sentence.prisonTime / 4, sentence.prisonTime / 6);
 						sentence.releaseAge -= yearsRemoved;
 						sentence.prisonTime -= yearsRemoved;
+						sentence.yearsRemaining -= yearsRemoved;
 						You.instance.crimes[You.instance.crimes.Count-1] = sentence;
 						EventHandler.instance.GeneralAlert ("Granted", "Your appeal was approved, and your sentence has been reduced by " + yearsRemoved.ToString ("N0") + " year(s).");
 						EventHandler.instance.GenericEvent ("\nMy appeal was approved, and my sentence has been reduced by " + yearsRemoved.ToString ("N0") + " year(s).",false);
