@@ -182,6 +182,7 @@ public static class Program
     {
         if (value == null) return "null";
         if (value is string s) return s;
+        if (value is UnityEngine.UI.Dropdown.OptionData option) return option.text;
         if (value is IEnumerable items) return "[" + string.Join(", ", items.Cast<object>().Select(Show)) + "]";
         return System.Convert.ToString(value, CultureInfo.InvariantCulture);
     }

@@ -276,7 +276,7 @@ public class ArtistHandler : MonoBehaviour
         // Reputation grows by the same quality-plus-years factor times ten times the artistic
         // skill. With High (2), 3 years and artistic 60 that adds 5 * 600 = 3,000.
         You.instance.artistReputation += ((int)painting.quality + painting.yearsToSpendPainting) * (10 * You.instance.artistic);
-        // FinishPainting does not turn this button back on, so something else has to do that.
+        // FinishPainting turns this button back on.
         CreatePaintingButton.interactable = false;    //Stop creation of a second painting
     }
 
@@ -564,6 +564,7 @@ public class ArtistHandler : MonoBehaviour
         DrugInfluenceCheck(painting);   //See if a drug has been taken recently to influence the painting
         EventHandler.instance.GeneralAlert(painting.paintingName, painting.description + "\n\n <b>Value:</b> " + painting.value.ToString("N0"));
         painting.finished = true;
+        CreatePaintingButton.interactable = true;
         // The list view only shows finished paintings, added at the moment each one completes.
         paintingsList.Add(painting.paintingName);
         You.instance.totalPaintingsPainted++;

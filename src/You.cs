@@ -164,6 +164,7 @@ public class You : Person
         nationality = CustomCharacterHandler.instance.nationality;
 
         gender = CustomCharacterHandler.instance.gender;
+        SetIcon();
 
         firstName = CustomCharacterHandler.instance.firstname;
         surname = CustomCharacterHandler.instance.surname;
@@ -486,17 +487,17 @@ public class You : Person
 
     private void Rename(string newName)
     {
-        You.instance.firstName = newName;
-
         if (countryOfBirth.reversedName == false)
         {
-            // This mirrors the birth order: with reversed names the stored surname comes first in
-            // fullName.
+            You.instance.firstName = newName;
             fullName = newName + " " + surname;
         }
         else
         {
-            fullName = surname + " " + newName;
+            // This mirrors the birth order: with reversed names the family name is stored in
+            // firstName and the given name in surname.
+            surname = newName;
+            fullName = firstName + " " + newName;
         }
 
         EventHandler.instance.GenericEvent("\nI am now named " + newName + ".", false);

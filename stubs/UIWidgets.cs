@@ -121,10 +121,11 @@ namespace UIWidgets
 
         public void UpdateItems() { }
 
+        /// <summary>Selects a row and runs the selection handler; -1 only clears the selection.</summary>
         public void Select(int index)
         {
             SelectedIndex = index;
-            OnSelect.Invoke();
+            if (index >= 0) OnSelect.Invoke();
         }
     }
 

@@ -20,6 +20,8 @@ public abstract class Life : IDisposable
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
         Engine.Errors.Clear();
         Console.SetOut(TextWriter.Null);
+        // Each test class lives the same life on every run, so a rare outcome cannot make it flaky.
+        UnityEngine.Random.InitState(GetType().Name.Sum(c => c));
         Program.Start();
         Run("press Okay", "press Okay");
         // The life goes on in a country with no natural disasters, so no test is cut short by one.

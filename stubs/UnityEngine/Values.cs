@@ -7,7 +7,10 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static readonly System.Random generator = new System.Random();
+        static System.Random generator = new System.Random();
+
+        /// <summary>Starts the sequence anew from a seed, so a run can be repeated.</summary>
+        public static void InitState(int seed) { generator = new System.Random(seed); }
 
         /// <summary>min to max - 1; min when max is not above min.</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
