@@ -186,10 +186,11 @@ public static class Scene
         ["OnlineDatingDialog.maxAgeSlider"] = "OnlineDatingDialog.UpdateMaxAge",
     };
 
-    // Buttons the scene starts disabled: the scripts only ever enable them.
+    // Buttons the scene starts disabled: the scripts enable them when they apply.
     static readonly HashSet<string> startDisabled = new HashSet<string>
     {
-        "AgeHandler.goForADrive", "CurrentJobHandler.askForRaiseButton", "PartnerPageHandler.adopt",
+        "AgeHandler.goForADrive", "CurrentJobHandler.askForRaiseButton", "PartnerPageHandler.adopt", "PartnerPageHandler.findLove",
+        "PartnerPageHandler.leavePartner", "PartnerPageHandler.propose", "PartnerPageHandler.wedding", "PartnerPageHandler.tryBaby",
         "LeisureDashboard.publicSpeakingToggle", "LeisureDashboard.studyingToggle", "LeisureDashboard.artClassToggle",
         "LeisureDashboard.gymToggle", "LeisureDashboard.musicLessonsToggle",
         "CosmeticSurgeryDashboard.faceLiftToggle", "CosmeticSurgeryDashboard.neckLiftToggle", "CosmeticSurgeryDashboard.browLiftToggle",
@@ -204,6 +205,29 @@ public static class Scene
     static readonly HashSet<string> startHidden = new HashSet<string>
     {
         "HolidayBooker.warWarning", "EmigrationDialog.warWarning", "HolidayBooker.durationText", "HolidayBooker.durationSpinner",
+        "CareerHandler.ArtistCareerDashboard",
+    };
+
+    // Widgets that sit on a dashboard (the object a GameObject field holds) rather than on their
+    // owner's object.
+    static readonly Dictionary<string, string> shownOn = new Dictionary<string, string>
+    {
+        ["ArtistHandler.CreatePaintingButton"] = "CareerHandler.ArtistCareerDashboard",
+        ["ArtistHandler.paintingsList"] = "CareerHandler.ArtistCareerDashboard",
+        ["PrisonHandler.escapeJailButton"] = "CareerHandler.PrisonerCareerDashboard",
+        ["PrisonHandler.appealSentenceButton"] = "CareerHandler.PrisonerCareerDashboard",
+    };
+
+    // Dashboard buttons that no script holds in a field: the handler, and the dashboard it sits on.
+    static readonly Dictionary<string, string> dashboardButtons = new Dictionary<string, string>
+    {
+        ["JobsHandler.SellCompanyDialog"] = "CareerHandler.CEOCareerDashboard",
+        ["JobsHandler.StockSplitDialog"] = "CareerHandler.CEOCareerDashboard",
+        ["JobsHandler.ReverseSplit"] = "CareerHandler.CEOCareerDashboard",
+        ["PrisonHandler.StartPrisonRiot"] = "CareerHandler.PrisonerCareerDashboard",
+        ["BandHandler.FormBand"] = "CareerHandler.MusicCareerDashboard",
+        ["ArtistHandler.ViewPaintingDetails"] = "CareerHandler.ArtistCareerDashboard",
+        ["ArtistHandler.SellPainting"] = "CareerHandler.ArtistCareerDashboard",
     };
 
     // Spinner ranges set in the editor.
@@ -280,6 +304,13 @@ public static class Scene
         settings.disasterNofitications.isOn = settings.familyNofitications.isOn = settings.warNofitications.isOn = true;
 
         foreach (var pair in handlers) Hook(pair.Key, pair.Value);
+        foreach (var pair in dashboardButtons)
+        {
+            var call = pair.Key.Split('.');
+            var button = (Button)NewWidget((GameObject)Widget(pair.Value), call[1], typeof(Button), pair.Key);
+            button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), placed.Values.First(c => c.GetType().Name == call[0]), call[1]));
+            Buttons[pair.Key] = button;
+        }
     }
 
     static Component Place(GameObject go, Type type)
@@ -338,7 +369,8 @@ public static class Scene
         if (type == typeof(Dialog)) return Template(key, field.Name);
         if (placed.TryGetValue(type, out var live)) return live;
         if (typeof(Component).IsAssignableFrom(type))
-            return type.Namespace == null ? null : NewWidget(owner.gameObject, field.Name == "ageButton" ? "Age Button" : field.Name, type, key);
+            return type.Namespace == null ? null : NewWidget(shownOn.TryGetValue(key, out var host) ? (GameObject)Widget(host) : owner.gameObject,
+                field.Name == "ageButton" ? "Age Button" : field.Name, type, key);
         if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
         if (type.IsClass && type.IsDefined(typeof(SerializableAttribute)) && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
         return null;

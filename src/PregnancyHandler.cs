@@ -400,7 +400,7 @@ public class PregnancyHandler : MonoBehaviour
             }
             else if(You.instance.gender == "Male")
             {
-                You.instance.partner.pregnant = false;
+                person.pregnant = false;
             }
         }
         return true;
@@ -431,7 +431,7 @@ public class PregnancyHandler : MonoBehaviour
             }
             else if(You.instance.gender == "Male")
             {
-                You.instance.partner.pregnant = false;
+                person.pregnant = false;
             }
         }
         return true;
@@ -657,7 +657,7 @@ public class PregnancyHandler : MonoBehaviour
         if(You.instance.gender == "Female")
         {
             EventHandler.instance.GenericEvent("\n" + "I gave birth to " + baby.firstName + ".");
-            // The flag cleared depends on the player's gender, not on who gave birth.
+            // A female player gave birth herself; for a male player the mother's flag is cleared below.
             You.instance.pregnant = false;
         }
         else if(You.instance.gender == "Male")
@@ -665,7 +665,7 @@ public class PregnancyHandler : MonoBehaviour
             if(You.instance.partner != null)//Only name the mother when there is a partner
             {
                 EventHandler.instance.GenericEvent("\n" + pregnancy.mother.firstName + " gave birth to " + baby.firstName + ".");
-                You.instance.partner.pregnant = false;
+                pregnancy.mother.pregnant = false;
             }
             else
             {

@@ -121,11 +121,11 @@ namespace UIWidgets
 
         public void UpdateItems() { }
 
-        /// <summary>Selects a row and runs the selection handler; -1 only clears the selection.</summary>
+        /// <summary>Selects a row and runs the selection handler; an index with no row only clears the selection.</summary>
         public void Select(int index)
         {
-            SelectedIndex = index;
-            if (index >= 0) OnSelect.Invoke();
+            SelectedIndex = index < DataSource.Count ? index : -1;
+            if (SelectedIndex >= 0) OnSelect.Invoke();
         }
     }
 

@@ -21,13 +21,13 @@ public class CrimeAndWorldTests : Life
 
         Age(1);
         Assert.Equal(sentence.prisonTime - 1, Player.crimes.Last().yearsRemaining);
+        Assert.Contains("(refused", Run("PrisonHandler.SentenceAppeal"));
+        Run("open CareerPage", "CareerPage.careerList.Select 3", "CareerHandler.OpenDashboard");
+        Assert.Equal("<b>Crime</b> \nburglary", Print("PrisonerDashboardController.crime.text"));
         Run("PrisonHandler.SentenceAppeal");
         Assert.Contains("(refused", Run("PrisonHandler.SentenceAppeal"));
         var appealed = Player.crimes.Last();
         Assert.Equal(appealed.releaseAge - Player.age, appealed.yearsRemaining);
-
-        Run("open CareerPage", "CareerPage.careerList.Select 3", "CareerHandler.OpenDashboard");
-        Assert.Equal("<b>Crime</b> \nburglary", Print("PrisonerDashboardController.crime.text"));
         for (int year = 0; year < 10 && Player.prisoner; year++)
         {
             Age(1);

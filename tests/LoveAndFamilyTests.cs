@@ -65,6 +65,23 @@ public class LoveAndFamilyTests : Life
     }
 
     [Fact]
+    public void ASingleFathersFlingCanGiveHerBabyUpForAdoption()
+    {
+        Player.gender = "Male";
+        var fling = new UnityEngine.GameObject().AddComponent<Person>();
+        fling.firstName = "Mia";
+        string answer;
+        do
+        {
+            fling.pregnant = true;
+            PregnancyHandler.instance.GetCheatingPregnant(fling);
+            answer = Run("press Adopt [Pregnant!]");
+        } while (answer.Contains("Your partner wants to keep the baby."));
+        Assert.False(fling.pregnant);
+        Assert.Contains(fling, Player.flings);
+    }
+
+    [Fact]
     public void TheChildrenPageViewsPressuresKicksOutAndAbandonsAChild()
     {
         var child = new UnityEngine.GameObject().AddComponent<Person>();
