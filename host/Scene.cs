@@ -43,6 +43,14 @@ public static class Scene
         new[] { typeof(Changelog) }, new[] { typeof(BiographyGenerator) }, new[] { typeof(CustomCharacterDashboard) },
     };
 
+    // The handlers the scripts fetch from the "Handlers" object; every other handler has an object
+    // of its own.
+    static readonly Type[] onHandlers =
+    {
+        typeof(ColourSchemeManager), typeof(AgeHandler), typeof(EducationHandler), typeof(JobsHandler), typeof(RomanceHandler),
+        typeof(SaveHandler), typeof(SettingsHandler), typeof(SocialHandler), typeof(WorldHandler),
+    };
+
     // Each kept across lives on an object of its own.
     static readonly Type[] ownObjects = { typeof(CountryHandler), typeof(CustomCharacterHandler), typeof(AdManager), typeof(GPGS) };
 
@@ -252,14 +260,15 @@ public static class Scene
 
         foreach (var type in ownObjects) Place(new GameObject(type.Name), type);
 
+        // ColourSchemeManager first, so the colour schemes are parsed before EventHandler's Awake
+        // reads them.
         var handlersObject = new GameObject("Handlers") { tag = "Handlers" };
-        // First, so the colour schemes are parsed before EventHandler's Awake reads them.
-        Place(handlersObject, typeof(ColourSchemeManager));
-        var elsewhere = ownObjects.Concat(pages.SelectMany(p => p)).Concat(dialogContents.Values)
-            .Concat(new[] { typeof(ColourSchemeManager), typeof(EventHandler), typeof(EventsLogMonitor), typeof(You), typeof(Person), typeof(BasePerson) });
+        foreach (var type in onHandlers) Place(handlersObject, type);
+        var elsewhere = ownObjects.Concat(onHandlers).Concat(pages.SelectMany(p => p)).Concat(dialogContents.Values)
+            .Concat(new[] { typeof(EventHandler), typeof(EventsLogMonitor), typeof(You), typeof(Person), typeof(BasePerson) });
         foreach (var type in typeof(AgeHandler).Assembly.GetTypes()
                      .Where(t => t.Namespace == null && t.IsSubclassOf(typeof(MonoBehaviour)) && !elsewhere.Contains(t)).OrderBy(t => t.Name))
-            Place(handlersObject, type);
+            Place(new GameObject(type.Name), type);
 
         var eventsPage = new GameObject("Events Page");
         var scroll = Child(eventsPage, "EventsLogScrollView");
