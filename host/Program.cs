@@ -105,7 +105,7 @@ public static class Program
 
         if (assign >= 0)
         {
-            Set(target, name, rest);
+            Assign(Live(path[0]), path, 1, rest);
             return;
         }
         var methods = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == name).ToList();
@@ -158,17 +158,24 @@ public static class Program
         return property.GetValue(target);
     }
 
-    static void Set(object target, string name, string text)
+    // Sets the member at the end of the path; a struct on the way is written back to its owner,
+    // as assigning through it in code would.
+    static void Assign(object target, string[] path, int index, string text)
     {
         var type = target.GetType();
-        var field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        if (field != null)
+        var field = type.GetField(path[index], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        var property = field == null ? type.GetProperty(path[index]) ?? throw new InvalidOperationException(type.Name + " has no member " + path[index]) : null;
+        var memberType = field != null ? field.FieldType : property.PropertyType;
+        object value;
+        if (index == path.Length - 1) value = Convert(text, memberType);
+        else
         {
-            field.SetValue(target, Convert(text, field.FieldType));
-            return;
+            value = field != null ? field.GetValue(target) : property.GetValue(target);
+            Assign(value, path, index + 1, text);
+            if (!memberType.IsValueType) return;
         }
-        var property = type.GetProperty(name) ?? throw new InvalidOperationException(type.Name + " has no member " + name);
-        property.SetValue(target, Convert(text, property.PropertyType));
+        if (field != null) field.SetValue(target, value);
+        else property.SetValue(target, value);
     }
 
     static object Convert(string text, Type type)
