@@ -99,15 +99,14 @@ public static class Program
         var assign = line.IndexOf(" = ", StringComparison.Ordinal);
         var path = (assign >= 0 ? line.Substring(0, assign) : words[0]).Split('.');
         var rest = assign >= 0 ? line.Substring(assign + 3) : (words.Length > 1 ? words[1] : "");
-        object target = Live(path[0]);
-        for (int i = 1; i < path.Length - 1; i++) target = Get(target, path[i]);
-        var name = path[path.Length - 1];
-
         if (assign >= 0)
         {
             Assign(Live(path[0]), path, 1, rest);
             return;
         }
+        object target = Live(path[0]);
+        for (int i = 1; i < path.Length - 1; i++) target = Get(target, path[i]);
+        var name = path[path.Length - 1];
         var methods = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == name).ToList();
         if (methods.Count == 0)
         {

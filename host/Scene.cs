@@ -371,7 +371,7 @@ public static class Scene
         if (sameWidget.TryGetValue(key, out var other)) return Widget(other);
         if (type == typeof(string)) return "";
         if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
-        if (type == typeof(TextAsset)) return Text(field.Name);
+        if (type == typeof(TextAsset)) return LoadText(field.Name);
         if (type == typeof(Sprite)) return new Sprite { name = field.Name };
         if (type == typeof(GameObject))
             return objectOf.TryGetValue(key, out var holder) ? placed[holder].gameObject : Hidden(Child(owner.gameObject, field.Name), key);
@@ -422,7 +422,7 @@ public static class Scene
         return widget;
     }
 
-    static TextAsset Text(string name)
+    static TextAsset LoadText(string name)
     {
         var file = Directory.Exists(DataFolder) ? Directory.GetFiles(DataFolder, name + ".*").FirstOrDefault() : null;
         return file == null ? null : new TextAsset(File.ReadAllText(file)) { name = name };
