@@ -168,7 +168,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message on the most derived class that declares it, at any access level.</summary>
-        public static void Send(MonoBehaviour target, string message, params object[] args)
+        static void Send(MonoBehaviour target, string message, params object[] args)
         {
             var key = (target.GetType(), message, args.Length);
             if (!messages.TryGetValue(key, out var method))

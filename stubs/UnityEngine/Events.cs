@@ -15,9 +15,6 @@ namespace UnityEngine.Events
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (var call in listeners.ToList()) call(); }
 
-        /// <summary>The targets of the listeners, for the start to tell which action a button runs.</summary>
-        public IEnumerable<UnityAction> Listeners { get { return listeners; } }
-
         // A copy whose listeners on cloned objects call the clones, as Instantiate re-points them.
         internal UnityEvent CopyFor(Dictionary<Object, Object> map)
         {

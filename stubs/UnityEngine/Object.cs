@@ -80,7 +80,7 @@ namespace UnityEngine
 
         public Vector3 localScale = new Vector3(1, 1, 1);
 
-        public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+        public Transform parent { get { return parentTransform; } }
 
         public void SetParent(Transform newParent)
         {
