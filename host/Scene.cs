@@ -90,6 +90,8 @@ public static class Scene
         ["RomanceHandler.proposeParner"] = "PartnerPageHandler.propose",
         ["RomanceHandler.haveBabu"] = "PartnerPageHandler.tryBaby",
         ["PregnancyHandler.tryforBabyButton"] = "PartnerPageHandler.tryBaby",
+        ["EducationHandler.qualList"] = "EducationPage.qualifications",
+        ["DrivingHandler.qualList"] = "EducationPage.qualifications",
     };
 
     // A GameObject field that holds the object of a component.

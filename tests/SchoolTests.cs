@@ -8,6 +8,7 @@ public class SchoolTests : Life
         Player.intelligence = 70;
         Age(16);
         Assert.Contains("I graduated from Secondary School with 7 qualification(s) at grade B.", EventHandler.instance.eventLog);
+        Assert.Contains("7 Secondary Diploma qualification(s) at B grade.", Print("EducationPage.qualifications.text"));
         Run("press Yes [Going Away To College]");
         Age(2);
         Assert.Equal("B", Player.ALevelGrade);
