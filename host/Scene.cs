@@ -419,6 +419,7 @@ public static class Scene
             {
                 spinner.Min = range.min;
                 spinner.Max = range.max;
+                spinner.Value = range.min;
             }
         }
         return widget;
