@@ -22,11 +22,13 @@ public class CustomCharacterDashboard : MonoBehaviour {
     List<string> countryNames = new List<string>();
 
     /// <summary>
-    /// Options are appended each time the panel is enabled and never removed, so reopening the
-    /// panel adds the country list again.
+    /// The country list is rebuilt each time the panel is enabled, and the nationality follows the
+    /// country shown.
     /// </summary>
     private void OnEnable()
     {
+        countryNames.Clear();
+        countryOfBirth.options.Clear();
         for (int i = 0; i < CountryHandler.instance.country.Count; i++)
         {
             countryNames.Add(CountryHandler.instance.country[i].countryName);
@@ -37,6 +39,7 @@ public class CustomCharacterDashboard : MonoBehaviour {
             countryOfBirth.options.Add(new Dropdown.OptionData { text = countryNames[i] });
         }
         countryOfBirth.RefreshShownValue();
+        PopulateNationality();
     }
 
     /// <summary>

@@ -6,7 +6,9 @@ public class LifeAndSettingsTests : Life
     [Fact]
     public void ADesignedCharacterStartsANewLifeWithTheTypedNameCountryAndBalance()
     {
-        Run("open CustomCharacterDashboard", "CustomCharacterDashboard.firstname.text = Anna", "CustomCharacterDashboard.surname.text = Berg",
+        Run("open CustomCharacterDashboard");
+        Assert.Equal(CountryHandler.instance.country.OrderBy(c => c.countryName).First().nationality, Print("CustomCharacterDashboard.nationality.text"));
+        Run("CustomCharacterDashboard.firstname.text = Anna", "CustomCharacterDashboard.surname.text = Berg",
             "CustomCharacterDashboard.gender.value = 1", "CustomCharacterDashboard.countryOfBirth.value = 3",
             "CustomCharacterDashboard.OpenCCExtas", "CustomCharacterDashboard.startingBankBalance.text = 50000", "CustomCharacterDashboard.CreateCustomCharacter");
         var country = CountryHandler.instance.country.Select(c => c.countryName).OrderBy(n => n).ElementAt(3);
