@@ -600,10 +600,7 @@ public class ArtistHandler : MonoBehaviour
         }
         else if (paintingsList.SelectedIndex != -1)
         {
-            // The painting is looked up by name with Contains, while happiness and removal below
-            // use the list index. The two only agree when names are unique and the list order
-            // matches the paintings order.
-            Painting painting = You.instance.paintings.Find(x => x.paintingName.Contains(selectedPaintingName));
+            Painting painting = You.instance.paintings[paintingsList.SelectedIndex];
 
             //Notification
             You.instance.bankBalance += painting.value;

@@ -96,9 +96,11 @@ public class LifeAndSettingsTests : Life
         Run("ArtistHandler.CompanyArtForOffice", "press Sell Copies");
         Assert.Contains(EventHandler.instance.eventLog, line => line.StartsWith("I sold ") && line.Contains(" copies of my painting \"Still Life\""));
 
+        Player.paintings.Insert(0, new ArtistHandler.Painting { paintingName = "Still Life at Dawn", finished = true, value = 1 });
+        Run("ArtistHandler.LoadPaintings", "ArtistHandler.paintingsList.Select 1");
         long balance = Player.bankBalance;
         Run("ArtistHandler.SellPainting");
-        Assert.Empty(Player.paintings);
+        Assert.Equal("Still Life at Dawn", Assert.Single(Player.paintings).paintingName);
         Assert.Equal(balance + painting.value, Player.bankBalance);
         Assert.DoesNotContain("(refused", Run("ArtistHandler.CreateAPaintingButton"));
     }
