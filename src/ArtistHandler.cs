@@ -78,9 +78,9 @@ public class ArtistHandler : MonoBehaviour
     {
         if (artStyleText != null)
         {
-            // Splitting on '\n' alone leaves any '\r' from CRLF files on each entry, and a
-            // trailing newline gives an empty last entry.
-            artStyles = artStyleText.text.Split('\n');
+            // Splitting on both line-end characters drops the '\r' of CRLF files and the empty
+            // entries of blank lines and a trailing newline.
+            artStyles = artStyleText.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
         // Resizing to its own length leaves the array unchanged. If no text asset is set, the
         // array is whatever was assigned in the inspector.
@@ -91,7 +91,7 @@ public class ArtistHandler : MonoBehaviour
     {
         if (quantifiersText != null)
         {
-            quantifiers = quantifiersText.text.Split('\n');
+            quantifiers = quantifiersText.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
         Array.Resize(ref quantifiers, quantifiers.Length);
     }
@@ -253,8 +253,6 @@ public class ArtistHandler : MonoBehaviour
         {
             PaintingPersonalPartner(painting);
         }
-        //Quality Details:
-        PaintingDescriptionQuality(painting);
         //Add the painting to your list
         You.instance.paintings.Add(painting);
 
@@ -273,6 +271,8 @@ public class ArtistHandler : MonoBehaviour
         // for Low up to 3 for Perfect; for example a High painting (2) over 3 years at reputation
         // 1,000 is worth (2 + 3) * 1,000 = 5,000.
         painting.value = ((int)painting.quality + painting.yearsToSpendPainting) * You.instance.artistReputation;
+        //Quality Details: after the value, so a Perfect painting's doubling applies to it
+        PaintingDescriptionQuality(painting);
         // Reputation grows by the same quality-plus-years factor times ten times the artistic
         // skill. With High (2), 3 years and artistic 60 that adds 5 * 600 = 3,000.
         You.instance.artistReputation += ((int)painting.quality + painting.yearsToSpendPainting) * (10 * You.instance.artistic);
@@ -548,8 +548,6 @@ public class ArtistHandler : MonoBehaviour
         else if (painting.quality == Painting.paintingQuality.Perfect)
         {
             painting.description += " The painting is in perfect condition.";
-            // This method runs before the value is computed in CreatingPainting, where it is
-            // overwritten.
             painting.value = painting.value * 2;
         }
     }
@@ -1033,7 +1031,11 @@ public class ArtistHandler : MonoBehaviour
         paintingsList.Clear();
         foreach (Painting p in You.instance.paintings)
         {
-            paintingsList.Add(p.paintingName);
+            // An unfinished painting is added by FinishPainting.
+            if (p.finished)
+            {
+                paintingsList.Add(p.paintingName);
+            }
         }
     }
 

@@ -104,4 +104,20 @@ public class LifeAndSettingsTests : Life
         Assert.Equal(balance + painting.value, Player.bankBalance);
         Assert.DoesNotContain("(refused", Run("ArtistHandler.CreateAPaintingButton"));
     }
+
+    [Fact]
+    public void APerfectPaintingIsWorthDoubleAndOneInProgressAtALoadIsListedOnceWhenFinished()
+    {
+        Player.age = 20;
+        Player.artistic = 100;
+        Run("open CareerPage", "CareerPage.careerList.Select 0", "CareerHandler.OpenDashboard", "ArtistHandler.CreateAPaintingButton",
+            "PaintingCreator.paintingNameInput.text = Sunset", "PaintingCreator.yearsSpinner.Value = 1", "press Create Painting");
+        var painting = Assert.Single(Player.paintings);
+        Assert.Equal(ArtistHandler.Painting.paintingQuality.Perfect, painting.quality);
+        Assert.Equal(2 * (3 + 1) * 100, painting.value);
+
+        Run("SaveHandler.SaveViaButton", "press Okay", "SaveHandler.Load");
+        Age(1);
+        Assert.Equal(new[] { "Sunset" }, ArtistHandler.instance.paintingsList.DataSource);
+    }
 }
