@@ -29,8 +29,8 @@ public class MusicDashboardController : MonoBehaviour
 		// list.
 		if (yourSelectedArtist.options.Count > 0)
 		{
-			yourSelectedArtist.captionText.text = yourSelectedArtist.options[yourSelectedArtist.value].text;
 			yourSelectedArtist.value = 0;
+			yourSelectedArtist.captionText.text = yourSelectedArtist.options[yourSelectedArtist.value].text;
 			ReselectBand();
 		}
 		else

@@ -67,4 +67,12 @@ public class MusicTests : Life
         Assert.True(Act.active);
         Assert.Contains(EventHandler.instance.eventLog, line => line.StartsWith("I went on tour with " + Act.artistName));
     }
+
+    [Fact]
+    public void TheDashboardShowsTheFirstActAfterALoadLeavesFewerActsThanTheOneChosen()
+    {
+        Run("SaveHandler.SaveViaButton", "press Okay", "BandHandler.FormBand", "MusicDashboardController.yourSelectedArtist.value = 1",
+            "close MusicDashboardController", "SaveHandler.Load", "open CareerPage", "CareerPage.careerList.Select 2", "CareerHandler.OpenDashboard");
+        Assert.Equal(Act.artistName, Print("MusicDashboardController.yourSelectedArtist.captionText.text"));
+    }
 }
