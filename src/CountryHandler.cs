@@ -175,9 +175,8 @@ public class CountryHandler : MonoBehaviour
             c.landLocked = Convert.ToBoolean(lok.InnerText);
             c.GDP = long.Parse(gdp.InnerText);
             c.GDPPerCapita = c.GDP / c.population;
-            // The average income is taken from the gdpc node. GDPPerCapita is recomputed from GDP
-            // instead.
-            c.avgCountryIncome = int.Parse(gdpc.InnerText);
+            // GDPPerCapita is recomputed from GDP, so the gdpc node is not read.
+            c.avgCountryIncome = int.Parse(aci.InnerText);
             c.governmentType = (Country.GovernmentType)System.Enum.Parse(typeof(Country.GovernmentType), gt.InnerText);
             c.rogueState = Convert.ToBoolean(rs.InnerText);
             c.reversedName = Convert.ToBoolean(rn.InnerText);
@@ -196,8 +195,8 @@ public class CountryHandler : MonoBehaviour
             c.hasStorms = Convert.ToBoolean(storms.InnerText);
             c.hasTornadoes = Convert.ToBoolean(torn.InnerText);
             c.hasHurricanes = Convert.ToBoolean(hurr.InnerText);
-            c.maximumRichterScale = float.Parse(ric.InnerText);
-            c.activeArmyPerCapita = float.Parse(army.InnerText);
+            c.maximumRichterScale = float.Parse(ric.InnerText, System.Globalization.CultureInfo.InvariantCulture);
+            c.activeArmyPerCapita = float.Parse(army.InnerText, System.Globalization.CultureInfo.InvariantCulture);
             // The population is divided by 1000 before scaling. Example: 5,000,000 people at 3.5
             // per 1000 gives an army of 17500.
             c.armySize = (int)(c.activeArmyPerCapita * (c.population / 1000));

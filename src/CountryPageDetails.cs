@@ -17,10 +17,7 @@ public class CountryPageDetails : MonoBehaviour
 
     void UpdateDetails()
     {
-        // The lookup is by substring, so it returns the first country whose name contains the
-        // current name; a name inside a longer one can match the wrong entry, and no match gives
-        // null.
-        CountryHandler.Country country = CountryHandler.instance.country.Find(x => x.countryName.Contains(You.instance.CountryLivingIn.countryName));
+        CountryHandler.Country country = CountryHandler.instance.country.Find(x => x.countryName == You.instance.CountryLivingIn.countryName);
 
         countryName.text = country.countryName;
         countryDemonym.text = "<b>Demonym</b> \n" + country.nationality;

@@ -50,9 +50,9 @@ public class EducationHandler : MonoBehaviour
     {
         if (degreeData != null)
         {
-            // Splitting on '\n' alone leaves a trailing '\r' on each line when the asset has
-            // Windows line endings, and a final newline yields an empty option.
-            dialogLines = degreeData.text.Split(new char[] { '\n' });
+            // Splitting on both line-end characters drops the '\r' of CRLF files and the empty
+            // entries of blank lines and a trailing newline.
+            dialogLines = degreeData.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
 
         // Options are appended, so calling this again adds ten more instead of replacing the list.

@@ -60,11 +60,13 @@ public class EducationPage : MonoBehaviour
 
     void ButtonCheck()
     {
-        // This only turns the button on; nothing here turns it off again when the conditions stop
-        // holding.
         if (You.instance.age >= 18 && You.instance.eligbleForUni && !You.instance.inEducation)
         {
             GoBackToUniversityButton.interactable = true;
+        }
+        else
+        {
+            GoBackToUniversityButton.interactable = false;
         }
     }
 }

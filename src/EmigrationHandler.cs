@@ -158,6 +158,7 @@ public class EmigrationHandler : MonoBehaviour
                         child.CountryLivingIn = country;
                     }
                 }
+                EventHandler.instance.GeneralAlert("Emigration", childEmigration);
             }
 
             if(player.CountryLivingIn.allowSocialMedia == false && player.onSocialMedia == true)
@@ -251,6 +252,7 @@ public class EmigrationHandler : MonoBehaviour
             {
                 EventHandler.instance.GenericEvent("\nMy partner " + player.partner.firstName + " came with me.", false);
                 player.partner.CountryLivingIn = country;
+                player.partner.SetUnemployed(player.partner);
             }
             else
             {
@@ -288,6 +290,7 @@ public class EmigrationHandler : MonoBehaviour
                     child.CountryLivingIn = country;
                 }
             }
+            EventHandler.instance.GeneralAlert("Emigration", childEmigration);
         }
 
         if (player.CountryLivingIn.allowSocialMedia == false && player.onSocialMedia == true)

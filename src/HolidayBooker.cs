@@ -211,9 +211,9 @@ public class HolidayBooker : MonoBehaviour
             totalCost = totalCost + (travelCost * player.children.Count);
         }
 
-        // Just Hotel Cost
+        // Just Hotel Cost; a cruise has no hotel, and its rating spinner is hidden
 
-        int hotelRatingCost = hotelRatingSpin.Value * 87;
+        int hotelRatingCost = classOfTravelSelector.captionText.text == "Cruise" ? 0 : hotelRatingSpin.Value * 87;
         totalCost = totalCost + hotelRatingCost;
 
         // Complete

@@ -240,9 +240,9 @@ public class IllnessHandler : MonoBehaviour {
     {
         if (maleCancerData != null ) 
         {
-            // Split on '\n' only, so a file saved with Windows line endings leaves '\r' at the end
-            // of each name, and a trailing newline adds an empty entry.
-            maleCancerList = maleCancerData.text.Split('\n');
+            // Splitting on both line-end characters drops the '\r' of CRLF files and the empty
+            // entries of blank lines and a trailing newline.
+            maleCancerList = maleCancerData.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         } 
     }
 
@@ -250,7 +250,7 @@ public class IllnessHandler : MonoBehaviour {
     {
         if (femaleCancerData != null ) 
         {
-            femaleCancerList = femaleCancerData.text.Split('\n');
+            femaleCancerList = femaleCancerData.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         } 
     }
     //Used in End Old Age Event.

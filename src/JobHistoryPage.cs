@@ -25,7 +25,7 @@ public class JobHistoryPage : MonoBehaviour
         }
         else
         {
-            viewJobHistory.interactable = true;
+            viewJobHistory.interactable = false;
         }
 
         if (jobHistory.DataSource.Count > 0)

@@ -162,23 +162,23 @@ public class JobsHandler : MonoBehaviour
     {
 
 		if (jobNamesOne != null) {
-			// Split on '\n' leaves any '\r' from CRLF files and an empty last entry when the file
-			// ends with a newline. That is why names are trimmed when they are used.
-			FirstPart = jobNamesOne.text.Split ('\n');
+			// Splitting on both line-end characters drops the '\r' of CRLF files and the empty
+			// entries of blank lines and a trailing newline.
+			FirstPart = jobNamesOne.text.Split (new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		}					
 	}
 
 	public void LoadJobNamesTwo ()
     {
 		if (jobNamesTwo != null) {
-			SecondPart = jobNamesTwo.text.Split ('\n');
+			SecondPart = jobNamesTwo.text.Split (new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		}	
 	}
 	
 	public void LoadJobNamesThree ()
     {
 		if (jobNamesThree != null) {
-			ThirdPart = jobNamesThree.text.Split ('\n');
+			ThirdPart = jobNamesThree.text.Split (new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		}		
 	}
 
@@ -186,7 +186,7 @@ public class JobsHandler : MonoBehaviour
 	public void LoadPromotionTitles ()
     {
 		if (promotionTitles != null) {
-			promotionList = promotionTitles.text.Split ('\n');
+			promotionList = promotionTitles.text.Split (new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		}		
 	}
 
@@ -194,7 +194,7 @@ public class JobsHandler : MonoBehaviour
     {
 		if (companyNamesOne != null)
         {
-			companyFirstPart = companyNamesOne.text.Split ('\n');
+			companyFirstPart = companyNamesOne.text.Split (new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		}	
 			
 	}
@@ -203,7 +203,7 @@ public class JobsHandler : MonoBehaviour
     {
 		if (companyNamesTwo != null)
         {
-			companySecondPart = companyNamesTwo.text.Split ('\n');
+			companySecondPart = companyNamesTwo.text.Split (new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		}		
 	}
 
@@ -413,12 +413,12 @@ public class JobsHandler : MonoBehaviour
 				salary = 2;
 			} else if (keyword.Contains ("Director")) {
 				salary = 3;
-			} else if (keyword.Contains ("VP")) {
-				salary = 4;
 			} else if (keyword.Contains ("SVP")) {
 				salary = 5;
 			} else if (keyword.Contains ("EVP")) {
 				salary = 6;
+			} else if (keyword.Contains ("VP")) {
+				salary = 4;
 			} else if (keyword.Contains ("CEO")) {
 				salary = 7;
 			}

@@ -91,9 +91,8 @@ public class PrisonHandler : MonoBehaviour {
 		}else if (rnd == 6 && person.partner != null) {
 			GameObject.Find ("Handlers").GetComponent<RomanceHandler> ().partnerLeaves ();
 		}
-		// Release is an exact age match, so a releaseAge already below the current age never
-		// triggers it.
-		if (person.crimes.Last ().releaseAge == person.age) {
+		// An appeal can bring releaseAge below the current age, which also releases.
+		if (person.crimes.Last ().releaseAge <= person.age) {
 			ReleasedFromJail (person);
 		}
 		// The transfer message appears only in the year the player turns 18 while imprisoned.
@@ -139,8 +138,8 @@ public class PrisonHandler : MonoBehaviour {
 		if (!person.unemployed && !person.retired) {
 			job.GetFired (person);
 		}
-		// Under 16 counts as school and 16 to 18 inclusive as college. University is checked
-		// separately afterwards.
+		// Under 16 counts as school and 16 to 18 inclusive as college, unless at university,
+		// which is checked separately afterwards.
 		if (person.inEducation == true && person.age < 16) {
 			person.inEducation = false;
 			if (person.name == "Player") {
@@ -149,9 +148,9 @@ public class PrisonHandler : MonoBehaviour {
 				GameObject.Find ("Handlers").GetComponent<EducationHandler> ().quitSchool.interactable = false;
 				player.secondarySchool = false;
 			}
-		} else if (person.inEducation == true && (person.age >= 16 && person.age <= 18)) {
+		} else if (person.inEducation == true && !person.university && (person.age >= 16 && person.age <= 18)) {
 			person.inEducation = false;
-			player.college = false;
+			person.college = false;
 			if (person.name == "Player") {
 				EventHandler.instance.GenericEvent ("\nI was kicked out of college.",false);
 				GameObject.Find ("Handlers").GetComponent<EducationHandler> ().quitSchool.interactable = false;

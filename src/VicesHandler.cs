@@ -59,9 +59,9 @@ public class VicesHandler : MonoBehaviour {
     /// </summary>
     public string GetAlcohol() {
         if (alcoholNames != null) {
-            // Splitting on '\n' alone keeps any '\r' from CRLF files, and a trailing newline
-            // produces an empty entry that can be picked.
-            alcoholText = alcoholNames.text.Split('\n');
+            // Splitting on both line-end characters drops the '\r' of CRLF files and the empty
+            // entries of blank lines and a trailing newline.
+            alcoholText = alcoholNames.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
         string alcoholType = alcoholText[UnityEngine.Random.Range(0, alcoholText.Length)];
         return alcoholType;
@@ -69,7 +69,7 @@ public class VicesHandler : MonoBehaviour {
 
     public string GetSmokes() {
         if (smokingNames != null) {
-            smokingText = smokingNames.text.Split('\n');
+            smokingText = smokingNames.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
         string smokingType = smokingText[UnityEngine.Random.Range(0, smokingText.Length)];
         return smokingType;
@@ -77,7 +77,7 @@ public class VicesHandler : MonoBehaviour {
 
     public string GetSmokeFlavour() {
         if (smokingFlavours != null) {
-            smokingFlavourText = smokingFlavours.text.Split('\n');
+            smokingFlavourText = smokingFlavours.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
         string smokeFlavourType = smokingFlavourText[UnityEngine.Random.Range(0, smokingFlavourText.Length)];
         return smokeFlavourType;
@@ -113,9 +113,7 @@ public class VicesHandler : MonoBehaviour {
             // 19.
             tempDrug.streetPrice = UnityEngine.Random.Range(int.Parse(drugPriceLowNode.InnerText), int.Parse(drugPriceHighNode.InnerText));
             tempDrug.healthEffect = UnityEngine.Random.Range(int.Parse(healthEffectLowNode.InnerText), int.Parse(healthEffectHighNode.InnerText));
-            // double.Parse uses the current culture, so a decimal point may be read differently
-            // depending on the locale.
-            tempDrug.fatality = (float)double.Parse(fatalityNode.InnerText);
+            tempDrug.fatality = (float)double.Parse(fatalityNode.InnerText, System.Globalization.CultureInfo.InvariantCulture);
             // Convert.ToBoolean accepts only "True" or "False", in any letter case.
             tempDrug.detectable = System.Convert.ToBoolean(detectabilityNode.InnerText);
             drugs.Add(tempDrug);
@@ -406,8 +404,7 @@ public class VicesHandler : MonoBehaviour {
 
     public void SmokeOp() {
         string smoke = GetSmokes();
-        // Only the exact entries "cigar" and "vape" get a flavour prefix, so a stray '\r' from the
-        // file would stop the match.
+        // Only the exact entries "cigar" and "vape" get a flavour prefix.
         if (smoke.Equals("cigar") || smoke == "vape") {
             smoke = GetSmokeFlavour().ToLower() + " " + smoke;
         }

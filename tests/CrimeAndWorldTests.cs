@@ -57,4 +57,36 @@ public class CrimeAndWorldTests : Life
         for (int i = 0; i < 300 && !EventHandler.instance.eventLog.Any(line => line.Contains(" have been affected ")); i++) Run("DisasterHandler.disasterChance");
         Assert.Contains(EventHandler.instance.eventLog, line => line.Contains(" have been affected "));
     }
+
+    [Fact]
+    public void AnAppealThatCutsALongSentenceBelowTheYearsServedReleasesAtTheNextYear()
+    {
+        PrisonHandler.instance.Arrested(Player, "protesting");
+        var sentence = Player.crimes.Last();
+        sentence.prisonTime = 30;
+        sentence.yearsRemaining = 6;
+        sentence.releaseAge = Player.age + 6;
+        Player.crimes[Player.crimes.Count - 1] = sentence;
+        Age(1);
+        Run("open CareerPage", "CareerPage.careerList.Select 3", "CareerHandler.OpenDashboard", "PrisonHandler.SentenceAppeal");
+        Assert.Contains("My appeal was approved, and my sentence has been reduced by 7 year(s).", EventHandler.instance.eventLog);
+
+        Age(1);
+        Assert.False(Player.prisoner);
+    }
+
+    [Fact]
+    public void TheCountryPageShowsTheCountryLivedInAndNotOneWhoseNameContainsIt()
+    {
+        var niger = Player.CountryLivingIn;
+        niger.countryName = "Niger";
+        var nigeria = niger;
+        nigeria.countryName = "Nigeria";
+        nigeria.nationality = "Nigerian";
+        CountryHandler.instance.country.Insert(0, nigeria);
+        CountryHandler.instance.country.Insert(1, niger);
+        Player.CountryLivingIn = niger;
+        Run("open CountryPageDetails");
+        Assert.Equal("Niger", Print("CountryPageDetails.countryName.text"));
+    }
 }

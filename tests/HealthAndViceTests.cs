@@ -54,4 +54,12 @@ public class HealthAndViceTests : Life
         Assert.Equal(10000 - 3 - 10 - Player.drugsTaken[0].streetPrice, Player.bankBalance);
         Assert.Equal(Player.age, Player.drugsTaken[0].ageTaken);
     }
+
+    [Fact]
+    public void ACigarFromANameListSavedWithWindowsLineEndsIsOfferedWithAFlavour()
+    {
+        VicesHandler.instance.smokingNames = new UnityEngine.TextAsset("cigar\r\n");
+        var offer = Run("VicesHandler.SmokeOp");
+        Assert.Matches("You have been offered to smoke an? [a-z]+ cigar\\.", offer);
+    }
 }

@@ -29,6 +29,22 @@ public class SchoolTests : Life
     }
 
     [Fact]
+    public void AUniversityStudentArrestedAtEighteenIsKickedOffTheCourse()
+    {
+        Player.intelligence = 70;
+        Age(16);
+        Run("press Yes [Going Away To College]");
+        Age(2);
+        Run("press Yes [Party Time]");
+        Assert.True(Player.university);
+
+        PrisonHandler.instance.Arrested(Player, "assault");
+        Assert.False(Player.university);
+        Assert.Contains(EventHandler.instance.eventLog, line => line.StartsWith("I was kicked off of my "));
+        Assert.DoesNotContain("I was kicked out of college.", EventHandler.instance.eventLog);
+    }
+
+    [Fact]
     public void QuittingSchoolLeavesEducation()
     {
         Age(12);

@@ -69,4 +69,12 @@ public class WorkTests : Life
         Assert.StartsWith("<b>Senior Worker</b>", JobsHandler.instance.jobHistory.DataSource[0]);
         Assert.Contains("[Senior Worker] <b>Company: </b>", Run("JobHistoryPage.ViewJobHistoryDetails"));
     }
+
+    [Fact]
+    public void CompanyNamesComeFromEveryLineOfANameListSavedWithWindowsLineEnds()
+    {
+        JobsHandler.instance.companyNamesOne = new UnityEngine.TextAsset("Acme\r\nGlobex\r\n");
+        Run("JobsHandler.LoadCompanyNamesOne", "JobsHandler.ConstructCompanyNames");
+        Assert.All(JobsHandler.instance.companies, company => Assert.Matches("^(Acme|Globex) [A-Z]", company.name));
+    }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine.UI;
 using Xunit;
 
@@ -50,5 +51,20 @@ public class WorldTests : Life
 
         Assert.Equal(96000, Player.netWorth);
         Assert.Equal("96,000", Print("FinanceHandler.netWorth.text"));
+    }
+
+    [Fact]
+    public void CountriesAndDrugsLoadTheirIncomeAndDecimalsWhateverTheLocale()
+    {
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try { Run("CountryHandler.Awake", "VicesHandler.GenerateDrugs"); }
+        finally { CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
+
+        var kingdom = CountryHandler.instance.country.FindLast(c => c.countryName == "United Kingdom");
+        Assert.Equal((31000, 4.7f), (kingdom.avgCountryIncome, kingdom.maximumRichterScale));
+        Assert.Equal(1.5f, VicesHandler.instance.drugs.FindLast(d => d.name == "ecstasy").fatality);
     }
 }
