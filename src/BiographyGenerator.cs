@@ -86,8 +86,8 @@ public class BiographyGenerator : MonoBehaviour {
             loner = true;
         }
 
-        // Always true. One living child gives "child"; otherwise two or more living children give
-        // "children", and a single living child among dead siblings is not listed at all.
+        // Always true. One living child gives "child", and two or more living children give
+        // "children".
         if (player.children.Count >= 0) 
         {
             if (player.children.Count == 1 && player.children[0].alive == true) 
@@ -109,6 +109,11 @@ public class BiographyGenerator : MonoBehaviour {
                 if (aliveChildren >= 2) 
                 {
                     biography += possessive + " children\n";
+                    loner = true;
+                }
+                else if (aliveChildren == 1) 
+                {
+                    biography += possessive + " child\n";
                     loner = true;
                 }
             }                     

@@ -99,6 +99,12 @@ public class PartnerPageHandler : MonoBehaviour
             }
         }
 
+        // Without a partner, whatever the status, looking for love needs the same age and no prison.
+        if (player.partner == null)
+        {
+            findLove.interactable = player.age >= 12 && !player.prisoner;
+        }
+
         // The partner checks must run after the single checks, because the "else" case here
         // restores the single layout for any other status.
         if (player.partner != null)

@@ -6,26 +6,26 @@ public class Person : BasePerson
 {
     public void EducationUpToSpeed(Person person)
     {
-        // Ages 16, 18 and 21 match no middle branch and fall into the else, which runs the whole
-        // chain; for example, age 18 gets secondary grades and then college only if GCSEAmount
-        // reaches 4.
+        // A person without the grades for their age's stage falls into the else, which runs the
+        // whole chain; for example, age 19 gets secondary grades and then college only if
+        // GCSEAmount reaches 4.
         if (person.age < 16)
         {
             //skip
         }
-        else if (person.age > 16 && person.age < 18)
+        else if (person.age >= 16 && person.age < 18)
         {
             //secondary school
             person.secondarySchool = true;
             GameObject.FindGameObjectWithTag("Handlers").GetComponent<WorldHandler>().GetGrades(person);
         }
-        else if (person.age > 18 && person.age < 21 && person.GCSEAmount >= 4)
+        else if (person.age >= 18 && person.age < 21 && person.GCSEAmount >= 4)
         {
             //college
             person.college = true;
             GameObject.FindGameObjectWithTag("Handlers").GetComponent<WorldHandler>().GetGrades(person);
         }
-        else if (person.age > 21 && person.ALevelAmount >= 2)
+        else if (person.age >= 21 && person.ALevelAmount >= 2)
         {
             //University
             person.university = true;

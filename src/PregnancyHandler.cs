@@ -531,8 +531,7 @@ public class PregnancyHandler : MonoBehaviour
             }
             else
             {
-                // This inner loop runs inside the outer per-baby loop, so this branch generates
-                // amountOfBabies squared babies. Example: twins give four.
+                // This inner loop generates every baby, so the outer per-baby loop stops after it.
                 for(int j = 0; j < pregnancy.amountOfBabies; j++)//Checks to see if more than one baby is to be born, and repeats process per baby
                 {
                     if (genderS == "Male")
@@ -544,6 +543,7 @@ public class PregnancyHandler : MonoBehaviour
                         GenerateBaby(string.Empty, pregnancy, person, genderS);
                     }
                 }
+                break;
             }
         }
     }

@@ -35,10 +35,10 @@ public class SaveHandler : MonoBehaviour {
         {
             You.instance.savedGameVersion = Application.version;
             BinaryFormatter formatter = new BinaryFormatter();//Class that allows the serialization of classes to binary
-            FileStream fileStream = File.Create(Application.persistentDataPath + saveFilePath);//Create a file at the save location
             SaveFormat saveFormat = new SaveFormat();//Create a new format for the save data
             saveFormat.youData = player.ToData(null, null);//Save all your data to different data format in preparation to make save
             saveFormat.eventList = EventHandler.instance.SaveEventLog();//Also save the event log
+            using FileStream fileStream = File.Create(Application.persistentDataPath + saveFilePath);//Create a file at the save location, once the data is ready
             formatter.Serialize(fileStream, saveFormat);//Actually save the information to the file is now available for serialization
             fileStream.Close();//The file is now finished
             EventHandler.instance.GeneralAlert("Game Saved!", "Your game has been saved.");
@@ -62,10 +62,10 @@ public class SaveHandler : MonoBehaviour {
         {
             You.instance.savedGameVersion = Application.version;
             BinaryFormatter formatter = new BinaryFormatter();//Class that allows the serialization of classes to binary
-            FileStream fileStream = File.Create(Application.persistentDataPath + saveFilePath);//Create a file at the save location
             SaveFormat saveFormat = new SaveFormat();//Create a new format for the save data
             saveFormat.youData = player.ToData(null, null);//Save all your data to different data format in preparation to make save
             saveFormat.eventList = EventHandler.instance.SaveEventLog();//Also save the event log
+            using FileStream fileStream = File.Create(Application.persistentDataPath + saveFilePath);//Create a file at the save location, once the data is ready
             formatter.Serialize(fileStream, saveFormat);//Actually save the information to the file is now available for serialization
             fileStream.Close();//The file is now finished
         }
@@ -83,7 +83,7 @@ public class SaveHandler : MonoBehaviour {
             if (File.Exists(destination))
             {
                 BinaryFormatter formatter = new BinaryFormatter();//Family of binary format
-                FileStream fileStream = File.Open(destination, FileMode.Open);//Open file on file stream
+                using FileStream fileStream = File.Open(destination, FileMode.Open);//Open file on file stream
                 SaveFormat saveFormat = (SaveFormat)formatter.Deserialize(fileStream);//Name file data as info
 
                 fileStream.Close();//Close the file

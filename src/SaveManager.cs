@@ -45,12 +45,10 @@ public class SaveManager : MonoBehaviour
 		docNode.AppendChild(nationality);
 		docNode.AppendChild(happiness);
 		
-		// Inside this branch the illness elements are created, but none of them is added to
-		// docNode, so the saved file holds no illness data.
 		if (You.instance.illnesses.Count > 0)
 		{
 			XmlNode illnesses = doc.CreateElement("illnesses");
-			doc.AppendChild(docNode);
+			docNode.AppendChild(illnesses);
 
 			foreach (IllnessHandler.Illness illness in You.instance.illnesses)
 			{
@@ -61,6 +59,17 @@ public class SaveManager : MonoBehaviour
 				XmlNode maxDuration = doc.CreateElement("maxDuration");
 				XmlNode endAge = doc.CreateElement("endAge");
 				
+				illnessName.InnerText = illness.name;
+				ageContracted.InnerText = illness.ageContracted.ToString();
+				minDuration.InnerText = illness.minDuration.ToString();
+				maxDuration.InnerText = illness.maxDuration.ToString();
+				endAge.InnerText = illness.endAge.ToString();
+				
+				illness_obj.AppendChild(illnessName);
+				illness_obj.AppendChild(ageContracted);
+				illness_obj.AppendChild(minDuration);
+				illness_obj.AppendChild(maxDuration);
+				illness_obj.AppendChild(endAge);
 				illnesses.AppendChild(illness_obj);
 			}
 		}

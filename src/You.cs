@@ -515,9 +515,7 @@ public class You : Person
         {
             processedPeople = new List<Pair<BasePerson, PersonData>>();
         }
-        // A null processedPeople is passed on instead of the list made above, so the base class
-        // sees null.
-        return (YouData)base.ToData(data, null);
+        return (YouData)base.ToData(data, processedPeople);
     }
 
     public new You FromData(YouData data = null, List<Pair<BasePerson, PersonData>> processedPeople = null)

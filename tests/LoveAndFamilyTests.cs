@@ -43,6 +43,21 @@ public class LoveAndFamilyTests : Life
     }
 
     [Fact]
+    public void APrisonerLeftByTheirPartnerCanLookForLoveOnlyOnceReleased()
+    {
+        FindPartner();
+        PrisonHandler.instance.Arrested(Player, "assault");
+        if (Player.partner != null) Run("RomanceHandler.partnerLeaves");
+        var page = (PartnerPageHandler)Program.Live("PartnerPageHandler");
+        Assert.False(page.findLove.interactable);
+
+        Age(Player.crimes.Last().yearsRemaining);
+        Assert.False(Player.prisoner);
+        Run("close PartnerPageHandler", "open PartnerPageHandler");
+        Assert.True(page.findLove.interactable);
+    }
+
+    [Fact]
     public void ACoupleHasABabyNamedInTheDialogAndAdoptsOne()
     {
         FindPartner();

@@ -15,6 +15,8 @@ public class SaveTests : Life
         GiveJob("Senior Software Developer", 45000);
         Player.father.health = 0;
         Age(1);
+        IllnessHandler.instance.GiveVirus(Player);
+        var illness = Player.illnesses[0].name;
         Run("SaveHandler.SaveViaButton", "press Okay");
         var saved = new
         {
@@ -26,6 +28,7 @@ public class SaveTests : Life
         var xml = new XmlDocument();
         xml.Load(Path.Combine(Application.persistentDataPath, saved.fullName + ".xml"));
         Assert.Equal(saved.age.ToString(), xml.SelectSingleNode("/player/age").InnerText);
+        Assert.Equal(illness, xml.SelectSingleNode("/player/illnesses/illness/name").InnerText);
 
         Program.Start();
         Run("press Okay", "SaveHandler.Load");

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Globalization;
 using UnityEngine.UI;
 using Xunit;
@@ -28,6 +29,10 @@ public class WorldTests : Life
         Assert.False(Player.father.alive);
         Assert.Contains(EventHandler.instance.eventLog, line => line.StartsWith("My Father died at the age of " + Player.father.age));
 
+        var children = new[] { new UnityEngine.GameObject().AddComponent<Person>(), new UnityEngine.GameObject().AddComponent<Person>() };
+        Run("dialogs");
+        children[0].alive = false;
+        Player.children.AddRange(children);
         Player.age = 85;
         Player.health = 0;
         Age(1);
@@ -37,7 +42,9 @@ public class WorldTests : Life
         var ageHandler = AgeHandler.instance;
         Assert.True(ageHandler.BiographyView.activeSelf);
         Assert.Equal("Open Obituary", ageHandler.ageButton.GetComponentInChildren<Text>().text);
-        Assert.Contains(Player.fullName + " died at the age of 86", Print("BiographyGenerator.biographyText.text"));
+        var obituary = Print("BiographyGenerator.biographyText.text");
+        Assert.Contains(Player.fullName + " died at the age of 86", obituary);
+        Assert.Contains(" child\n", obituary);
     }
 
     [Fact]
@@ -66,5 +73,14 @@ public class WorldTests : Life
         var kingdom = CountryHandler.instance.country.FindLast(c => c.countryName == "United Kingdom");
         Assert.Equal((31000, 4.7f), (kingdom.avgCountryIncome, kingdom.maximumRichterScale));
         Assert.Equal(1.5f, VicesHandler.instance.drugs.FindLast(d => d.name == "ecstasy").fatality);
+    }
+
+    [Fact]
+    public void ASixteenYearOldRelativeHasSchoolGradesButNoCollegeOrDegree()
+    {
+        var relatives = Enumerable.Range(0, 3).Select(i => new UnityEngine.GameObject().AddComponent<Person>()).ToList();
+        relatives.ForEach(relative => relative.age = 16);
+        Run("dialogs");
+        Assert.All(relatives, relative => Assert.Equal((true, false, false, ""), (relative.secondarySchool, relative.college, relative.university, relative.degree ?? "")));
     }
 }
