@@ -14,7 +14,7 @@ public class Changelog : MonoBehaviour
     void Awake()
     {
         ReadChangelog();
-        changelogLocation.text = changelog.text;
+        changelogLocation.text = string.Join("\n", totalLines);
         AutoFitText();
     }
 

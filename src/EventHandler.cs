@@ -58,9 +58,9 @@ public class EventHandler : MonoBehaviour {
 
 	private void OnEnable() {
 		Canvas.ForceUpdateCanvases();
-		// Applies scroll pushes banked while the view was disabled; storedEventVelocity is not
-		// reset here.
+		// Applies scroll pushes banked while the view was disabled, once.
 		eventsScroll.velocity = eventsScroll.velocity + storedEventVelocity;
+		storedEventVelocity = new Vector2(0f, 0f);
 		Canvas.ForceUpdateCanvases();
     }
 

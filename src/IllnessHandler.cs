@@ -631,7 +631,7 @@ public class IllnessHandler : MonoBehaviour {
                 { "Chemo", Chemotherapy },
                 { "None", Dialog.Close },
             },
-            "Yes",
+            "None",
             modal: true,
             modalColor: new Color(0, 0, 0, 0.8f)
         );
@@ -640,14 +640,13 @@ public class IllnessHandler : MonoBehaviour {
     //Called from above.
     private bool GoToHospital() 
     {
-        // The count includes uncurable illnesses, so a player who has only uncurable ones gets no
-        // alert and nothing is cured.
+        // Only curable illnesses are counted, so a player who has only uncurable ones is told so.
         int numberOfIllnesses = 0;
         for (int i = 0; i < player.illnesses.Count; i++) 
         {
-            if (player.illnesses[i].illnessType == IllnessHandler.Illness.IllnessType.Disease || 
+            if (player.illnesses[i].curable && (player.illnesses[i].illnessType == IllnessHandler.Illness.IllnessType.Disease || 
                 player.illnesses[i].illnessType == IllnessHandler.Illness.IllnessType.Virus 
-                || player.illnesses[i].illnessType == IllnessHandler.Illness.IllnessType.Special) 
+                || player.illnesses[i].illnessType == IllnessHandler.Illness.IllnessType.Special)) 
             {
                 numberOfIllnesses += 1;
             }         

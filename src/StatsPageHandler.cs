@@ -43,7 +43,8 @@ public class StatsPageHandler : MonoBehaviour
         }
 
         // The button is enabled on the first adult gender dysphoria match and the loop stops
-        // there. With no illnesses at all, the button keeps its previous state.
+        // there. With no illnesses at all, it stays disabled.
+        transitionButton.interactable = false;
         foreach (var illness in player.illnesses)
         {
             if (illness.name == "gender dysphoria" && player.age >= 18)
