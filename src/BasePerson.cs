@@ -734,15 +734,6 @@ public class BasePerson : MonoBehaviour
             Person person = (Person)this.GetType().GetField(personDataField.Name).GetValue(this);
             PersonData personData = (PersonData)data.GetType().GetField(personDataField.Name).GetValue(data);
 
-            if (person == null)
-            {
-                // A new GameObject is created whenever the field is empty. If the data then
-                // matches an already restored person, that new object is not used.
-                GameObject newPersonGO = new GameObject();
-
-                person = newPersonGO.AddComponent<Person>();
-            }
-
             bool foundMatch = false;
             foreach (Pair<BasePerson, PersonData> processedPair in processedPeople)
             {
@@ -755,6 +746,15 @@ public class BasePerson : MonoBehaviour
 
             if (foundMatch == false)
             {
+                if (person == null)
+                {
+                    // A new GameObject is created when the field is empty and the data matches
+                    // no restored person.
+                    GameObject newPersonGO = new GameObject();
+
+                    person = newPersonGO.AddComponent<Person>();
+                }
+
                 this.GetType().GetField(personDataField.Name).SetValue(this, person.FromData(personData, processedPeople));
             }
         }
@@ -773,7 +773,7 @@ public class BasePerson : MonoBehaviour
             {
                 // A placeholder GameObject is added for every entry first so people[i] lines up
                 // with peopleData[i]. When a match is found, the slot is swapped for the existing
-                // person, and the placeholder stays in the scene.
+                // person, and the placeholder is destroyed.
                 GameObject newPersonGO = new GameObject();
                 people.Add(newPersonGO.AddComponent<Person>());
 
@@ -783,6 +783,7 @@ public class BasePerson : MonoBehaviour
                     if (PersonDataMatch(processedPair, peopleData[i]))
                     {
                         people[i] = (Person)processedPair.First;
+                        Destroy(newPersonGO);
                         foundMatch = true;
                     }
                 }

@@ -173,7 +173,7 @@ public class CustomCharacterDashboard : MonoBehaviour {
     public void OpenCCExtas()
     {
         // Opening the extras marks the character as custom, and achievements are turned off until
-        // the panel is closed again.
+        // the panel is closed again with no starting balance set.
         CustomCharacterExtrasObj.SetActive(true);
         CustomCharacterHandler.instance.disableAchievements = true;
     }
@@ -181,7 +181,7 @@ public class CustomCharacterDashboard : MonoBehaviour {
     public void CloseCCExtas()
     {
         CustomCharacterExtrasObj.SetActive(false);
-        CustomCharacterHandler.instance.disableAchievements = false;
+        CustomCharacterHandler.instance.disableAchievements = CustomCharacterHandler.instance.startingBankBalance > 0;
     }
 
     public void StartWithGenderDys()

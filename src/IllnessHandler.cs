@@ -275,21 +275,21 @@ public class IllnessHandler : MonoBehaviour {
         // The random pick is a copy of the template, so setting its ages here leaves the STDs list
         // unchanged. Throws if the STDs list is empty.
         illness = STDs[UnityEngine.Random.Range(0, STDs.Count)];  
-        illness.ageContracted = person.age;
-        // Range excludes the max, so a 1 to 3 span gives a duration of 1 or 2 years.
-        illness.endAge = illness.ageContracted + UnityEngine.Random.Range(illness.minDuration, illness.maxDuration);
 
         for (int i = 0; i < person.illnesses.Count; i++) 
         {
-            // Unlike the other Give methods, a duplicate is not skipped: only the name is
-            // re-rolled once. The new name can match again, and the other fields still come from
-            // the first pick.
+            // Unlike the other Give methods, a duplicate is not skipped: the STD is re-rolled
+            // once, and the new pick can match again.
             if (person.illnesses[i].name == illness.name) 
             {
-                illness.name = STDs[UnityEngine.Random.Range(0, STDs.Count)].name;
+                illness = STDs[UnityEngine.Random.Range(0, STDs.Count)];
                 break;
             }
         }
+
+        illness.ageContracted = person.age;
+        // Range excludes the max, so a 1 to 3 span gives a duration of 1 or 2 years.
+        illness.endAge = illness.ageContracted + UnityEngine.Random.Range(illness.minDuration, illness.maxDuration);
 
         EventHandler.instance.GenericEvent("\nI have contracted " + illness.name + ".");    
         person.illnesses.Add(illness);

@@ -729,7 +729,7 @@ public class PregnancyHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// The candidate child is generated before the dialog; choosing "Leave" discards it without
+    /// The candidate child is generated before the dialog; choosing "Leave" destroys it without
     /// adding it to children.
     /// </summary>
     void SelectChild()
@@ -779,7 +779,7 @@ public class PregnancyHandler : MonoBehaviour
                                 "You have been put forward to adopt a " + genderString + " called " + adoptedChild.firstName + ", age " + adoptedChild.age.ToString() + ". \n\nWhat will you do?",
                                 new DialogActions {
                                     { "Adopt", () => adoptChild(adoptedChild) },
-                                    { "Leave", Dialog.Close },
+                                    { "Leave", () => { Destroy(ga); return true; } },
                                     },
                                 "Adopt",
                                 modal: true,

@@ -19,6 +19,8 @@ public class RomanceHandler : MonoBehaviour {
 	public Button leavePartner, proposeParner, haveBabu;
 
 	public Person tempPartner, cheatingPartner;
+	// Becomes the player's partner personality only if the player dates the cheating partner.
+	BasePerson.PartnerPersonalityType cheatingPartnerPersonality;
 
 	public Dialog dialogBox, sexualityDialogBox, MoveBackToParentsDialog;
 
@@ -227,6 +229,7 @@ public class RomanceHandler : MonoBehaviour {
 
         tempPartner = cheatingPartner;
         player.partner = tempPartner;
+        player.partnerPersonality = cheatingPartnerPersonality;
 
         player.relationshipStatus = BasePerson.RelationshipStatus.Taken;
 
@@ -297,6 +300,7 @@ public class RomanceHandler : MonoBehaviour {
         {
             EventHandler.instance.GenericEvent("\nI was rejected by " + tempPartner.fullName + ".");
             events.GeneralAlert("</3", "You were rejected by " + tempPartner.firstName + ".");
+            Destroy(tempPartner.gameObject);
 
             player.happiness -= 25;
         }
@@ -306,6 +310,7 @@ public class RomanceHandler : MonoBehaviour {
 
 	bool NoToRelationship()
 	{
+		Destroy(tempPartner.gameObject);
 		return true;
 	}
 
@@ -387,8 +392,6 @@ public class RomanceHandler : MonoBehaviour {
 
 		if(!cheatingPartner.countryOfBirth.reversedName)
 		{
-			cheatingPartner.firstName = cheatingPartner.GetName(cheatingPartner.gender);
-			cheatingPartner.surname = cheatingPartner.GetSurname();
 			cheatingPartner.fullName = cheatingPartner.firstName + " " + cheatingPartner.surname;
 		}
 		else
@@ -422,11 +425,11 @@ public class RomanceHandler : MonoBehaviour {
 
         if (Random.Range(0, 100) <= 75)
         {
-            player.partnerPersonality = BasePerson.PartnerPersonalityType.Normal;
+            cheatingPartnerPersonality = BasePerson.PartnerPersonalityType.Normal;
         }
         else
         {
-            player.partnerPersonality = BasePerson.PartnerPersonalityType.Crazy;
+            cheatingPartnerPersonality = BasePerson.PartnerPersonalityType.Crazy;
         }
     }
 
@@ -507,8 +510,6 @@ public class RomanceHandler : MonoBehaviour {
         
         if(!tempPartner.countryOfBirth.reversedName)
         {
-            tempPartner.firstName = tempPartner.GetName(tempPartner.gender);
-			tempPartner.surname = tempPartner.GetSurname();
             tempPartner.fullName = tempPartner.firstName + " " + tempPartner.surname;
         }
         else

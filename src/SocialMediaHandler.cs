@@ -113,7 +113,7 @@ public class SocialMediaHandler : MonoBehaviour {
             + "Nationality: " + tempPartner.nationality + ".\n\nAppearance: " + promisedAttraction + ".",
             actions:new DialogActions(){
                 {"Go For A Date", YesToRelationship},
-                {"Leave It", Dialog.Close}
+                {"Leave It", () => { Destroy(tempPartner.gameObject); return true; }}
             },
             acceptText: "Go For A Date",
             background: new Color(0,0,0,0.8f)
@@ -121,8 +121,8 @@ public class SocialMediaHandler : MonoBehaviour {
     }
 
     /// <summary>
-    /// Builds a throwaway Person on a new GameObject. Each search creates another object, and
-    /// tempPartner is overwritten.
+    /// Builds a throwaway Person on a new GameObject, which is destroyed if the player leaves it
+    /// or is rejected; tempPartner is overwritten.
     /// </summary>
     void OnlineDatingPartnerGenerate(int minAge, int maxAge) {
         GameObject newGameObject = new GameObject();
@@ -167,8 +167,7 @@ public class SocialMediaHandler : MonoBehaviour {
                 tempPartner.gender = "Female";
             }
         }
-        // The 5% double-barrelled names chosen here are replaced further down, because both
-        // branches of the reversedName check pick new names.
+        // About 5% get double names; a reversed-name country picks its names again, swapped.
         if (Random.value > 0.95F && tempPartner.countryOfBirth.doubleBarrel) {
             tempPartner.firstName = tempPartner.GetName(tempPartner.gender) + " " + tempPartner.GetName(tempPartner.gender);
         }
@@ -182,8 +181,6 @@ public class SocialMediaHandler : MonoBehaviour {
             tempPartner.surname = tempPartner.GetSurname();
         }
         if (tempPartner.countryOfBirth.reversedName == false) {
-            tempPartner.firstName = tempPartner.GetName(tempPartner.gender);
-            tempPartner.surname = tempPartner.GetSurname();
             tempPartner.fullName = tempPartner.firstName + " " + tempPartner.surname;
         }
         else {
