@@ -82,9 +82,6 @@ public class ArtistHandler : MonoBehaviour
             // entries of blank lines and a trailing newline.
             artStyles = artStyleText.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
-        // Resizing to its own length leaves the array unchanged. If no text asset is set, the
-        // array is whatever was assigned in the inspector.
-        Array.Resize(ref artStyles, artStyles.Length);
     }
 
     private void LoadQuantifiers()
@@ -93,7 +90,6 @@ public class ArtistHandler : MonoBehaviour
         {
             quantifiers = quantifiersText.text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         }
-        Array.Resize(ref quantifiers, quantifiers.Length);
     }
 
     private void LoadFruits()
@@ -607,7 +603,7 @@ public class ArtistHandler : MonoBehaviour
             You.instance.totalPaintingsSold++;
             You.instance.totalPaintingsSoldValue += painting.value;
             // Happiness rises by the quality's enum value, 0 for Low up to 3 for Perfect.
-            You.instance.happiness += ((int)You.instance.paintings[paintingsList.SelectedIndex].quality);
+            You.instance.happiness += (int)painting.quality;
             //Update Paintings
             You.instance.paintings.RemoveAt(paintingsList.SelectedIndex);
             // This removes the entry from the UI data source at the same index, keeping the list
@@ -1004,7 +1000,7 @@ public class ArtistHandler : MonoBehaviour
         // well inside int.
         int totalForDeal = numberOfCopies * pricePerCopy;
         Dialog officeD = dialogTemplate.Template();
-        officeD.Show("Office Art", "" + randomCompany.name + " has offered to buy " + numberOfCopies.ToString("N0") + " copies of your painting \"" + randomPainting.paintingName + "\", for " + pricePerCopy.ToString("N0") + " each, to put up in their office. \n\n Will you sell? \n\n <b>Deal Value:</b> " + totalForDeal.ToString("N0"), new DialogActions().
+        officeD.Show("Office Art", randomCompany.name + " has offered to buy " + numberOfCopies.ToString("N0") + " copies of your painting \"" + randomPainting.paintingName + "\", for " + pricePerCopy.ToString("N0") + " each, to put up in their office. \n\n Will you sell? \n\n <b>Deal Value:</b> " + totalForDeal.ToString("N0"), new DialogActions().
             Add("Sell Copies", () =>
             {
                 return SellArtToCompanyYes(randomCompany, randomPainting, numberOfCopies, pricePerCopy);

@@ -441,16 +441,16 @@ public class EducationHandler : MonoBehaviour
     /// <summary>
     /// Only the first matching keyword counts, so a degree whose name contains both "Art" and
     /// "Science" gets only the artistic bonus. "Graduate" is always appended. Random.Range excludes
-    /// its upper bound, so randp is 5 to 9 and rands is 1 to 4.
+    /// its upper bound, so subjectBonus is 5 to 9 and generalBonus is 1 to 4.
     /// </summary>
     void degreeStatBonuses()
     {
-        int randp = UnityEngine.Random.Range(5, 10);
-        int rands = UnityEngine.Random.Range(1, 5);
+        int subjectBonus = UnityEngine.Random.Range(5, 10);
+        int generalBonus = UnityEngine.Random.Range(1, 5);
 
         if (You.instance.degree.Contains("Art"))
         {
-            You.instance.artistic += randp;
+            You.instance.artistic += subjectBonus;
         }
         else if (You.instance.degree.Contains("Busi"))
         {
@@ -470,11 +470,11 @@ public class EducationHandler : MonoBehaviour
         }
         else if(You.instance.degree.Contains("Music"))
         {
-            You.instance.musical += randp;
+            You.instance.musical += subjectBonus;
         }
         else if (You.instance.degree.Contains("Physical") || You.instance.degree.Contains("Sport"))
         {
-            You.instance.fitness += randp;
+            You.instance.fitness += subjectBonus;
         }
         else if (You.instance.degree.Contains("Science") || You.instance.degree.Contains("Bio") || You.instance.degree.Contains("Chemistry"))
         {
@@ -482,8 +482,8 @@ public class EducationHandler : MonoBehaviour
         }
         // _CVRank is appended to, never replaced, so the tokens build up over the player's life.
         You.instance._CVRank += "Graduate";
-        You.instance.intelligence += rands;
-        You.instance.social += rands;
+        You.instance.intelligence += generalBonus;
+        You.instance.social += generalBonus;
         You.instance.degreeCount++;
     }
 
@@ -577,16 +577,15 @@ public class EducationHandler : MonoBehaviour
 
     public void TitleCV()
     {
-        string newLine1 = "CV";
         // Surnames ending in "s" get just an apostrophe. For example, "Jones" gives "Jones' CV".
         if (You.instance.surname.Trim().EndsWith("s"))
         {
-            qualList.text += "\n\n" + "<size=60><b>" + You.instance.fullName + "' " + newLine1 + "</b></size>";
+            qualList.text += "\n\n" + "<size=60><b>" + You.instance.fullName + "' CV</b></size>";
         }
 
         else
         {
-            qualList.text += "\n\n" + "<size=60><b>" + You.instance.fullName + "'s " + newLine1 + "</b></size>";
+            qualList.text += "\n\n" + "<size=60><b>" + You.instance.fullName + "'s CV</b></size>";
         }
 
     }

@@ -223,12 +223,10 @@ public class JobsHandler : MonoBehaviour
 			if (Equals (SecondPart.GetValue (secondPart), FirstPart.GetValue (firstPart))) {
 				Debug.Log ("Repicking " + SecondPart.GetValue (secondPart));
 				secondPart = Random.Range (0, SecondPart.Length);
-				SecondPart.GetValue (secondPart);
 			}
 			if (Equals (ThirdPart.GetValue (thirdPart), SecondPart.GetValue (secondPart))) {
 				Debug.Log ("Repicking " + ThirdPart.GetValue (thirdPart));
 				thirdPart = Random.Range (0, ThirdPart.Length);
-				ThirdPart.GetValue (thirdPart);
 			}
 			// A second part containing "0" is left out of the title, leaving only the first and
 			// third parts.
@@ -293,11 +291,9 @@ public class JobsHandler : MonoBehaviour
 
 			if (Equals (SecondPart.GetValue (secondPart), FirstPart.GetValue (firstPart))) {
 				secondPart = Random.Range (0, SecondPart.Length);
-				SecondPart.GetValue (secondPart);
 			}
 			if (Equals (ThirdPart.GetValue (thirdPart), SecondPart.GetValue (secondPart))) {
 				thirdPart = Random.Range (0, ThirdPart.Length);
-				ThirdPart.GetValue (thirdPart);
 			}
 			if (SecondPart.GetValue (secondPart).ToString ().Contains ("0")) {
 				
@@ -404,25 +400,25 @@ public class JobsHandler : MonoBehaviour
 
 	public int getInternalRank (string keyword)
 		{
-			int salary = 0;
+			int rank = 0;
 			// This is an else-if chain, so the first keyword found decides the rank, and a title
 			// with none gets 0.
 			if (keyword.Contains ("Team Leader")) {
-				salary = 1;
+				rank = 1;
 			} else if (keyword.Contains ("Manager")) {
-				salary = 2;
+				rank = 2;
 			} else if (keyword.Contains ("Director")) {
-				salary = 3;
+				rank = 3;
 			} else if (keyword.Contains ("SVP")) {
-				salary = 5;
+				rank = 5;
 			} else if (keyword.Contains ("EVP")) {
-				salary = 6;
+				rank = 6;
 			} else if (keyword.Contains ("VP")) {
-				salary = 4;
+				rank = 4;
 			} else if (keyword.Contains ("CEO")) {
-				salary = 7;
+				rank = 7;
 			}
-			return salary;
+			return rank;
 		}
 	
 	public int getSalary (string keyword) 
@@ -622,7 +618,7 @@ public class JobsHandler : MonoBehaviour
 		else if (keyword.Contains ("Tech") || keyword.Contains ("Games") || keyword.Contains ("Systems") || keyword.Contains ("Digital") || keyword.Contains ("Computers"))
 			industry = Company.Industry.Information_Technology;
 		else
-			industry = (Company.Industry)System.Enum.ToObject(typeof(Company.Industry),Random.Range(0,11));
+			industry = (Company.Industry)Random.Range(0,11);
 		return industry;
 	}
 
@@ -1522,7 +1518,7 @@ public class JobsHandler : MonoBehaviour
 				if (Random.Range (0, 2) == 0) {
 					tempSharePrice = tempComp.sharePrice - upOrDownSharePrice;
 				} else {
-					tempSharePrice += tempComp.sharePrice + upOrDownSharePrice;
+					tempSharePrice = tempComp.sharePrice + upOrDownSharePrice;
 				}
 				tempComp.sharePrice = tempSharePrice;
 				// The value is worked out from the list entry, not from tempComp, so it uses the
@@ -1628,9 +1624,7 @@ public class JobsHandler : MonoBehaviour
 		if (Random.Range (0, 3) == 0) {
 			for (int loop = 0; loop < companies.Count; loop++) {
 				if (companies [loop].name == companyAtIndex.name) {
-					Company tempComp = companies [loop];
-					tempComp = companyGoesPublic (tempComp);
-					companies [loop] = tempComp;
+					companies [loop] = companyGoesPublic (companies [loop]);
 				}
 			}
 			// Look the company up again because the copy taken earlier was made before going
@@ -1738,9 +1732,7 @@ public class JobsHandler : MonoBehaviour
 
 	void UpdateJobHistory ()
 	{
-		Job tempJob = You.instance.jobHistory.Last ();
-		tempJob = You.instance.currentJob;
-		You.instance.jobHistory [You.instance.jobHistory.Count - 1] = tempJob;
+		You.instance.jobHistory [You.instance.jobHistory.Count - 1] = You.instance.currentJob;
 
 
 	}
