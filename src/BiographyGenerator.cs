@@ -314,7 +314,7 @@ public class BiographyGenerator : MonoBehaviour {
         {
             // For example, 5 years in prison at age 40 gives 12.50%. At age 0 the division gives
             // infinity or NaN.
-            float percentageYearsInPrison = ((float)player.yearsInPrison / (float)player.age) * 100;
+            float percentageYearsInPrison = ((float)player.yearsInPrison / player.age) * 100;
             int numberOfCrimes = player.crimes.Count;
             biography += player.firstName + " had spent " + player.yearsInPrison.ToString("N0") + " year(s) in prison (" + percentageYearsInPrison.ToString("0.00") + "% of " + possessive.ToLower() + " life) for committing " + numberOfCrimes.ToString("N0") + " crime(s).\n\n";
         }

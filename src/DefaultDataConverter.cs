@@ -7,46 +7,46 @@ public class DefaultDataConverter
     {
         // Fields come from the data type, so every one of them must exist with the same name on
         // the other object; otherwise GetField returns null and the call throws.
-        var myType = data.GetType().GetFields();
-        foreach (var prop in myType)
+        var fields = data.GetType().GetFields();
+        foreach (var field in fields)
         {
-            data.GetType().GetField(prop.Name).SetValue(data, obj.GetType().GetField(prop.Name).GetValue(obj));
+            data.GetType().GetField(field.Name).SetValue(data, obj.GetType().GetField(field.Name).GetValue(obj));
         }
         return data;
     }
 
     public static T ToData<T, U>(T data, U obj, string skip)
     {
-        var myType = data.GetType().GetFields();
-        foreach (var prop in myType)
+        var fields = data.GetType().GetFields();
+        foreach (var field in fields)
         {
             // The skip overloads leave out one field, chosen by name.
-            if (prop.Name == skip) continue;
+            if (field.Name == skip) continue;
 
-            var myObj = obj.GetType().GetField(prop.Name).GetValue(obj);
-            data.GetType().GetField(prop.Name).SetValue(data, myObj);
+            var value = obj.GetType().GetField(field.Name).GetValue(obj);
+            data.GetType().GetField(field.Name).SetValue(data, value);
         }
         return data;
     }
 
     public static void FromData<T, U>(T data, U obj)
     {
-        var myType = data.GetType().GetFields();
-        foreach (var prop in myType)
+        var fields = data.GetType().GetFields();
+        foreach (var field in fields)
         {
-            obj.GetType().GetField(prop.Name).SetValue(obj, data.GetType().GetField(prop.Name).GetValue(data));
+            obj.GetType().GetField(field.Name).SetValue(obj, data.GetType().GetField(field.Name).GetValue(data));
         }
     }
 
     public static void FromData<T, U>(T data, U obj, string skip)
     {
-        var myType = data.GetType().GetFields();
-        foreach (var prop in myType)
+        var fields = data.GetType().GetFields();
+        foreach (var field in fields)
         {
-            if (prop.Name == skip) continue;
+            if (field.Name == skip) continue;
 
-            var myObj = data.GetType().GetField(prop.Name).GetValue(data);
-            obj.GetType().GetField(prop.Name).SetValue(obj, myObj);
+            var value = data.GetType().GetField(field.Name).GetValue(data);
+            obj.GetType().GetField(field.Name).SetValue(obj, value);
         }
     }
 
@@ -56,12 +56,12 @@ public class DefaultDataConverter
     /// </summary>
     public static U FromDataStruct<T, U>(T data, U obj)
     {
-        var myType = data.GetType().GetFields();
-        foreach (var prop in myType)
+        var fields = data.GetType().GetFields();
+        foreach (var field in fields)
         {
-            var myObj = data.GetType().GetField(prop.Name).GetValue(data);
+            var value = data.GetType().GetField(field.Name).GetValue(data);
             object structObj = obj;
-            structObj.GetType().GetField(prop.Name).SetValue(structObj, myObj);
+            structObj.GetType().GetField(field.Name).SetValue(structObj, value);
             obj = (U)structObj;
         }
         return obj;
@@ -69,15 +69,15 @@ public class DefaultDataConverter
 
     public static U FromDataStruct<T, U>(T data, U obj, string skip)
     {
-        var myType = data.GetType().GetFields();
+        var fields = data.GetType().GetFields();
         // Boxes once and then sets every field on that same box.
         object structObj = obj;
-        foreach (var prop in myType)
+        foreach (var field in fields)
         {
-            if (prop.Name == skip) continue;
+            if (field.Name == skip) continue;
 
-            var myObj = data.GetType().GetField(prop.Name).GetValue(data);
-            structObj.GetType().GetField(prop.Name).SetValue(structObj, myObj);
+            var value = data.GetType().GetField(field.Name).GetValue(data);
+            structObj.GetType().GetField(field.Name).SetValue(structObj, value);
             obj = (U)structObj;
         }
         return obj;

@@ -26,7 +26,7 @@ public class OnlineDatingDialog : MonoBehaviour
         // UpdateMinAge or UpdateMaxAge handlers run.
         if (PlayerPrefs.HasKey("onlineDatingMinAge"))
         {
-            minAgeSlider.value = (float)PlayerPrefs.GetInt("onlineDatingMinAge");
+            minAgeSlider.value = PlayerPrefs.GetInt("onlineDatingMinAge");
         }
         else
         {
@@ -36,7 +36,7 @@ public class OnlineDatingDialog : MonoBehaviour
 
         if (PlayerPrefs.HasKey("onlineDatingMaxAge"))
         {
-            maxAgeSlider.value = (float)PlayerPrefs.GetInt("onlineDatingMaxAge");
+            maxAgeSlider.value = PlayerPrefs.GetInt("onlineDatingMaxAge");
         }
         else
         {
@@ -56,13 +56,13 @@ public class OnlineDatingDialog : MonoBehaviour
 	public void UpdateMinAge()
 	{
 		minAge = (int)minAgeSlider.value;
-        PlayerPrefs.SetInt("onlineDatingMinAge", (int)minAge);
+        PlayerPrefs.SetInt("onlineDatingMinAge", minAge);
 	}
 
 	public void UpdateMaxAge()
 	{
 		maxAge = (int)maxAgeSlider.value;
-        PlayerPrefs.SetInt("onlineDatingMaxAge", (int)maxAge);
+        PlayerPrefs.SetInt("onlineDatingMaxAge", maxAge);
 	}
 	
 	public bool Validate()

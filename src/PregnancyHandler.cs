@@ -824,15 +824,11 @@ public class PregnancyHandler : MonoBehaviour
         {
             if(You.instance.gender == "Male")
             {
-                Person playerChosenMother = You.instance.pregnancies[i].mother;
-                playerChosenMother = You.instance.mothersOfChildren[i];
-                You.instance.pregnancies[i].mother = playerChosenMother;
+                You.instance.pregnancies[i].mother = You.instance.mothersOfChildren[i];
             }
             else
             {
-                Person playerChosenMother = You.instance.pregnancies[i].mother;
-                playerChosenMother = You.instance;
-                You.instance.pregnancies[i].mother = playerChosenMother;
+                You.instance.pregnancies[i].mother = You.instance;
             }
         }
     }

@@ -129,9 +129,9 @@ public class RomanceHandler : MonoBehaviour {
 
             promisedAttraction = Random.Range(0, 100);
 
-            Dialog calleePlayerMenu = dialogBox.Template();
+            Dialog dialog = dialogBox.Template();
 
-            calleePlayerMenu.Show("Love <3", "You have met a " + tempPartner.gender.ToLower() + " called " + tempPartner.fullName + ".\n\nAge: " + tempPartner.age + ".\nNationality: " + tempPartner.nationality + ".\n\nAppearance: " + promisedAttraction + ".",
+            dialog.Show("Love <3", "You have met a " + tempPartner.gender.ToLower() + " called " + tempPartner.fullName + ".\n\nAge: " + tempPartner.age + ".\nNationality: " + tempPartner.nationality + ".\n\nAppearance: " + promisedAttraction + ".",
                 new DialogActions()
                 {
                 {"Go For A Date", YesToRelationship},
@@ -348,14 +348,14 @@ public class RomanceHandler : MonoBehaviour {
 		}
         else if (player.sexuality == BasePerson._sexuality.bisexual)
         {
-			int theBC = Random.Range(0, 2);
-			Debug.Log(theBC);
+			int randomGender = Random.Range(0, 2);
+			Debug.Log(randomGender);
 
-			if (theBC == 0)
+			if (randomGender == 0)
             {
 				cheatingPartner.gender = "Male";
 			}
-			else if (theBC == 1)
+			else if (randomGender == 1)
             {
 				cheatingPartner.gender = "Female";
 			}
@@ -692,9 +692,9 @@ public class RomanceHandler : MonoBehaviour {
 
     public void proposedTo()
     {
-        Dialog calleePlayerMenu = dialogBox.Template();
+        Dialog dialog = dialogBox.Template();
 
-        calleePlayerMenu.Show("Love <3", "Your partner, " + player.partner.firstName + " has proposed.",
+        dialog.Show("Love <3", "Your partner, " + player.partner.firstName + " has proposed.",
         new DialogActions()
         {
             {"Accept", acceptPropose},
@@ -739,11 +739,11 @@ public class RomanceHandler : MonoBehaviour {
 
     public void PlanWedding()
     {
-        Dialog calleePlayerMenu = weddingPlanner.Template();
+        Dialog dialog = weddingPlanner.Template();
 
-        calleePlayerMenu.Show("Tying the Knot", null, new DialogActions()
+        dialog.Show("Tying the Knot", null, new DialogActions()
         {
-            {"Get Married!", () => ValidateWedding(calleePlayerMenu.GetComponent<WeddingPlanner>(), calleePlayerMenu.GetComponent<WeddingPlanner>().cake, calleePlayerMenu.GetComponent<WeddingPlanner>().catering, calleePlayerMenu.GetComponent<WeddingPlanner>().entertainment, calleePlayerMenu.GetComponent<WeddingPlanner>().flowers, calleePlayerMenu.GetComponent<WeddingPlanner>().photographer, calleePlayerMenu.GetComponent<WeddingPlanner>().stationary, calleePlayerMenu.GetComponent<WeddingPlanner>().flightClass, calleePlayerMenu.GetComponent<WeddingPlanner>().honeymoonDestination, calleePlayerMenu.GetComponent<WeddingPlanner>().hotelRating, calleePlayerMenu.GetComponent<WeddingPlanner>().weddingCost)},
+            {"Get Married!", () => ValidateWedding(dialog.GetComponent<WeddingPlanner>(), dialog.GetComponent<WeddingPlanner>().cake, dialog.GetComponent<WeddingPlanner>().catering, dialog.GetComponent<WeddingPlanner>().entertainment, dialog.GetComponent<WeddingPlanner>().flowers, dialog.GetComponent<WeddingPlanner>().photographer, dialog.GetComponent<WeddingPlanner>().stationary, dialog.GetComponent<WeddingPlanner>().flightClass, dialog.GetComponent<WeddingPlanner>().honeymoonDestination, dialog.GetComponent<WeddingPlanner>().hotelRating, dialog.GetComponent<WeddingPlanner>().weddingCost)},
             {"Cancel!", Dialog.Close},
         }, "Get Married!", backdropColor: new Color(0, 0, 0, 0.8f));
     }

@@ -464,12 +464,11 @@ public class You : Person
 
     public void ChangeName()
     {
-        var h = nameChanger.Template();
-        var t = h;
+        var dialog = nameChanger.Template();
         var actions = new DialogActions();
         // The dialog closes only when this returns true, so a failed validation leaves it open.
-        actions.Add("Rename", delegate () { return ValidateRename(h.GetComponent<NameChanger>(), h.GetComponent<NameChanger>().newName); });
-        t.Show("Name Change", "Your new name:", actions
+        actions.Add("Rename", delegate () { return ValidateRename(dialog.GetComponent<NameChanger>(), dialog.GetComponent<NameChanger>().newName); });
+        dialog.Show("Name Change", "Your new name:", actions
             , "Rename", null, null, true, null
             , new Color(0, 0, 0, 0.8f), null);
     }
