@@ -145,7 +145,7 @@ public class IllnessHandler : MonoBehaviour {
             illness.maxHealthRisk = int.Parse(maxHealthRiskNode.InnerText);
             // Enum.Parse is case-sensitive here, so the type text must match a member name
             // exactly, such as "STD" or "Virus".
-            illness.illnessType = (Illness.IllnessType)Enum.Parse(typeof(Illness.IllnessType), (string)illnessTypeNode.InnerText);
+            illness.illnessType = (Illness.IllnessType)Enum.Parse(typeof(Illness.IllnessType), illnessTypeNode.InnerText);
             // Convert.ToBoolean accepts only "True" or "False", in any case; any other text
             // throws.
             illness.curable = Convert.ToBoolean(curableNode.InnerText);
@@ -271,10 +271,9 @@ public class IllnessHandler : MonoBehaviour {
     //STDs have their own procedure.
     public void GiveSTD(Person person) 
     {
-        Illness illness = new Illness();      
         // The random pick is a copy of the template, so setting its ages here leaves the STDs list
         // unchanged. Throws if the STDs list is empty.
-        illness = STDs[UnityEngine.Random.Range(0, STDs.Count)];  
+        Illness illness = STDs[UnityEngine.Random.Range(0, STDs.Count)];  
 
         for (int i = 0; i < person.illnesses.Count; i++) 
         {
@@ -395,8 +394,7 @@ public class IllnessHandler : MonoBehaviour {
 
     public void GiveVirus(Person person) 
     {
-        Illness illness = new Illness();      
-        illness = viruses[UnityEngine.Random.Range(0, viruses.Count)];  
+        Illness illness = viruses[UnityEngine.Random.Range(0, viruses.Count)];  
         illness.ageContracted = person.age;
         illness.endAge = illness.ageContracted + UnityEngine.Random.Range(illness.minDuration, illness.maxDuration);
 
@@ -415,8 +413,7 @@ public class IllnessHandler : MonoBehaviour {
 
     public void GiveDisease(Person person) 
     {
-        Illness illness = new Illness();      
-        illness = diseases[UnityEngine.Random.Range(0, diseases.Count)];  
+        Illness illness = diseases[UnityEngine.Random.Range(0, diseases.Count)];  
         illness.ageContracted = person.age;
         illness.endAge = illness.ageContracted + UnityEngine.Random.Range(illness.minDuration, illness.maxDuration);
 
@@ -435,8 +432,7 @@ public class IllnessHandler : MonoBehaviour {
 
     public void GiveDisorder(Person person) 
     {
-        Illness illness = new Illness();      
-        illness = disorders[UnityEngine.Random.Range(0, disorders.Count)];  
+        Illness illness = disorders[UnityEngine.Random.Range(0, disorders.Count)];  
         illness.ageContracted = person.age;
         illness.endAge = illness.ageContracted + UnityEngine.Random.Range(illness.minDuration, illness.maxDuration);
 
@@ -455,8 +451,7 @@ public class IllnessHandler : MonoBehaviour {
 
     public void GiveSpecial(Person person) 
     {
-        Illness illness = new Illness();      
-        illness = special[UnityEngine.Random.Range(0, special.Count)];  
+        Illness illness = special[UnityEngine.Random.Range(0, special.Count)];  
         illness.ageContracted = person.age;
         illness.endAge = illness.ageContracted + UnityEngine.Random.Range(illness.minDuration, illness.maxDuration);
 
@@ -493,9 +488,9 @@ public class IllnessHandler : MonoBehaviour {
     public void VisitClinic() 
     {
         // Each visit uses a new instance made from the clinic dialog template.
-        Dialog inst = clinicDialog.Template();
+        Dialog dialog = clinicDialog.Template();
                 
-        inst.Show("Clinic",
+        dialog.Show("Clinic",
             "Select a service.",
             new DialogActions() 
             {
@@ -621,9 +616,9 @@ public class IllnessHandler : MonoBehaviour {
     {
         // The hospital counts diseases, viruses and specials, so cancer shows up both here and
         // under Chemo.
-        Dialog inst = hospitalDialog.Template();
+        Dialog dialog = hospitalDialog.Template();
 
-        inst.Show("Hospital",
+        dialog.Show("Hospital",
             "Which service do you require?",
             new DialogActions() 
             {

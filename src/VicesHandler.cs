@@ -340,7 +340,7 @@ public class VicesHandler : MonoBehaviour {
                 else if (player.bands.Count > 1) {
                     int randomBand = UnityEngine.Random.Range(0, player.bands.Count);
                     player.bands[randomBand].amountOfFans -= UnityEngine.Random.Range(0, player.bands[randomBand].amountOfFans / 5);
-                    player.socialMediaFollowers -= (long)UnityEngine.Random.Range(0f, (float)(player.socialMediaFollowers / 5));
+                    player.socialMediaFollowers -= (long)UnityEngine.Random.Range(0f, player.socialMediaFollowers / 5);
                 }
             }
             else if (photoChance > 75) {
