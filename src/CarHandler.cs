@@ -199,20 +199,20 @@ public class CarHandler : MonoBehaviour
 
     public void GetCar(Car tempCar)
     {
-        string charVowel = string.Empty;
+        string article = string.Empty;
 
         // Picks "a" or "an" from the first letter of the vehicle type.
         if (vowels.Contains(tempCar.vehicleType.ToLower()[0]))
         {
-            charVowel = "an ";
+            article = "an ";
         }
         else
         {
-            charVowel = "a ";
+            article = "a ";
         }
 
         EventHandler.instance.GeneralAlert("Congratulations!", "You bought the " + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0"));
-        EventHandler.instance.GenericEvent("\nI bought " + charVowel + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0") + ".", false);
+        EventHandler.instance.GenericEvent("\nI bought " + article + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0") + ".", false);
         player.bankBalance -= tempCar.value;
 
         if (!CustomCharacterHandler.instance.disableAchievements)
@@ -244,19 +244,19 @@ public class CarHandler : MonoBehaviour
 
     public void CarSold(Car tempCar)
     {
-        string charVowel = string.Empty;
+        string article = string.Empty;
 
         if (vowels.Contains(tempCar.vehicleType.ToLower()[0]))
         {
-            charVowel = "an ";
+            article = "an ";
         }
         else
         {
-            charVowel = "a ";
+            article = "a ";
         }
 
         EventHandler.instance.GeneralAlert("Congratulations!", "You sold the " + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0"));
-        EventHandler.instance.GenericEvent("\nI sold " + charVowel + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0") + ".", false);
+        EventHandler.instance.GenericEvent("\nI sold " + article + tempCar.vehicleType.ToLower() + " for " + tempCar.value.ToString("N0") + ".", false);
         player.bankBalance += tempCar.value;
         // Removes the first entry equal by struct value, and the owned row by name, so identical
         // duplicates remove only one of each.

@@ -184,27 +184,27 @@ public class EmigrationHandler : MonoBehaviour
     bool ImmigrateYes(CountryHandler.Country country)
     {
         // Four outcomes, each with a 1 in 4 chance: entry, deportation, arrest, or death.
-        int rando = Random.Range(0, 4);
+        int roll = Random.Range(0, 4);
 
-        if (rando == 0)
+        if (roll == 0)
         {
             EventHandler.instance.GenericEvent("\nI immigrated to " + country.countryName + ".", false);
             Emigrate(country, true);
             MenuHandler.instance.OpenEventsPage();
         }
-        else if (rando == 1)
+        else if (roll == 1)
         {
             EventHandler.instance.GenericEvent("\nI was caught trying to immigrate to " + country.countryName + " and I was deported.", false);
             MenuHandler.instance.OpenEventsPage();
         }
-        else if (rando == 2)
+        else if (roll == 2)
         {
             immigrationCountry = country.countryName;
             // immigrationCountry is set only on the defection path. This path leaves it at its
             // previous value.
             PrisonHandler.instance.Arrested(player, "immigration", string.Empty);
         }
-        else if (rando == 3)
+        else if (roll == 3)
         {
             // The country is set before death so the death is recorded in the destination.
             player.CountryLivingIn = country;
@@ -308,7 +308,7 @@ public class EmigrationHandler : MonoBehaviour
     {
         // Random.Range(0, 100) gives 0 to 99. 61 to 99 means death (39%), 21 to 60 means arrest
         // (40%), and 0 to 20 means success (21%).
-        int rando = Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
         CountryHandler.Country countryImmigratingTo = new CountryHandler.Country();
 
         // If no country is named "South Korea", the blank Country is used.
@@ -320,12 +320,12 @@ public class EmigrationHandler : MonoBehaviour
             }
         }
 
-        if (rando <= 100 && rando > 60)
+        if (roll <= 100 && roll > 60)
         {
             player.CountryLivingIn = countryImmigratingTo;
             player.death(player, "trying to defect");
         }
-        else if (rando <= 60 && rando > 20)
+        else if (roll <= 60 && roll > 20)
         {
             immigrationCountry = "South Korea";
             PrisonHandler.instance.Arrested(player, "defecting", string.Empty);
