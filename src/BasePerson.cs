@@ -208,7 +208,7 @@ public class BasePerson : MonoBehaviour
         // About 90% of generated people are born in the country they live in. The rest pick a
         // uniform random country, which may also be the same one.
         int randomNumber = UnityEngine.Random.Range(0, 100);
-        CountryHandler.Country country = new CountryHandler.Country();
+        CountryHandler.Country country;
         if (randomNumber < 90)
         {
             country = CountryLivingIn;

@@ -72,15 +72,15 @@ public class JobHistoryPage : MonoBehaviour
         }
         else if (jobHistory.SelectedIndex != -1)
         {
-            var job = You.instance.jobHistory.ToArray();
-            Array.Reverse(job);
+            var jobs = You.instance.jobHistory.ToArray();
+            Array.Reverse(jobs);
             // The index lines up only while jobHistory is unchanged since the list was last built.
-            var select = job[jobHistory.SelectedIndex];
+            var job = jobs[jobHistory.SelectedIndex];
 
-            EventHandler.instance.GeneralAlert(select.jobTitle, "<b>Company: </b>" + select.company.name +
-                                                                "\n\n<b>Salary: </b>" + select.annualSalary.ToString("N0") +
-                                                                "\n\n<b>Time In Role: </b>" + select.timeInRole.ToString("N0") +
-                                                                " years\n<b>Role Type: </b>" + select.role.ToString().Replace("_", " "));
+            EventHandler.instance.GeneralAlert(job.jobTitle, "<b>Company: </b>" + job.company.name +
+                                                                "\n\n<b>Salary: </b>" + job.annualSalary.ToString("N0") +
+                                                                "\n\n<b>Time In Role: </b>" + job.timeInRole.ToString("N0") +
+                                                                " years\n<b>Role Type: </b>" + job.role.ToString().Replace("_", " "));
         }
     }
 }

@@ -53,8 +53,8 @@ public class JobPageHandler : MonoBehaviour
         for (var i = 0; i < jobs.jobs.Count; i++)
         {
             // Salaries show in thousands, so 45000 appears as "45k".
-            var localisedSalary = jobs.jobs[i].annualSalary / 1000;
-            jobList.Add(jobs.jobs[i].jobTitle + " (" + localisedSalary.ToString() + "k)");
+            var salaryInThousands = jobs.jobs[i].annualSalary / 1000;
+            jobList.Add(jobs.jobs[i].jobTitle + " (" + salaryInThousands.ToString() + "k)");
         }
     }
 
