@@ -90,33 +90,25 @@ public class BiographyGenerator : MonoBehaviour {
         // "children".
         if (player.children.Count >= 0) 
         {
-            if (player.children.Count == 1 && player.children[0].alive == true) 
+            int aliveChildren = 0;
+            for (int i = 0; i < player.children.Count; i++) 
+            {
+                if (player.children[i].alive == true) 
+                {
+                    aliveChildren += 1;
+                }
+            }
+
+            if (aliveChildren >= 2) 
+            {
+                biography += possessive + " children\n";
+                loner = true;
+            }
+            else if (aliveChildren == 1) 
             {
                 biography += possessive + " child\n";
                 loner = true;
-            } 
-            else 
-            {
-                int aliveChildren = 0;
-                for (int i = 0; i < player.children.Count; i++) 
-                {
-                    if (player.children[i].alive == true) 
-                    {
-                        aliveChildren += 1;
-                    }
-                }
-
-                if (aliveChildren >= 2) 
-                {
-                    biography += possessive + " children\n";
-                    loner = true;
-                }
-                else if (aliveChildren == 1) 
-                {
-                    biography += possessive + " child\n";
-                    loner = true;
-                }
-            }                     
+            }
         }
 
         // Checks the You singleton's bands but sums the player's; both must refer to the same
